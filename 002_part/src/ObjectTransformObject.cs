@@ -1,0 +1,19 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class ObjectTransformObject : MonoBehaviour
+{
+  public Transform ObjectTransform;
+  
+  public virtual new void Update()
+  {
+    // Follows position only; rotation is left alone. ObjectTransform must be assigned or this
+    // throws every frame.
+    this.transform.position = this.ObjectTransform.position;
+  }
+  
+  public virtual new void Main()
+  {
+  }
+}

@@ -1,0 +1,167 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+[Serializable]
+
+public class UI_TextDialogue : MonoBehaviour
+{
+	public GameObject RootObject;
+	public Image PanelDialogue;
+	public Image IconPersonage;
+	public int TimeText;
+	public DialogueNameLength NameText;
+	public Text TextName;
+	[NonSerialized]
+	private Text txt;
+	[NonSerialized]
+	private string txtAuto;
+	[NonSerialized]
+	private int tm;
+	[NonSerialized]
+	private int i;
+	[NonSerialized]
+	private AudioSource au;
+	[NonSerialized]
+	private bool St;
+	[NonSerialized]
+	private float VolSt;
+	public bool ending;
+	public virtual void Awake ()
+	{
+		this.txt = GetComponent<Text>();
+		// Requires an AudioSource and a Text on this object, or Awake throws.
+		au = GetComponent<AudioSource>();
+		au.volume = 0.35f;
+		VolSt = au.volume;
+		txtAuto = string.Empty;
+	}
+
+	public virtual void Update ()
+	{
+		if (!(tm > 0))
+		{
+			if (i <= txtAuto.Length)
+			{
+				au.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
+				// The second Random.Range argument is the smaller one, so the volume lands between
+				// VolSt-0.1 and VolSt+0.1.
+				au.PlayOneShot(au.clip, VolSt + UnityEngine.Random.Range(0.1f, -0.1f));
+				txt.text = txtAuto.Substring(0, i);
+				// Adds 1 to 1+10/TimeText characters per tick; with TimeText 2 that is 1 to 5, and
+				// TimeText 0 throws divide-by-zero.
+				i += UnityEngine.Random.Range(1, 2 + 10 / TimeText);
+			}
+			// Once the step overshoots the text, the whole string is shown so the last characters
+			// are never dropped.
+			if (i > txtAuto.Length)
+			{
+				txt.text = txtAuto.Substring(0, txtAuto.Length);
+			}
+			// Reloads the delay; FixedUpdate counts it down, so typing pace follows the fixed
+			// step, not the frame rate.
+			tm = this.TimeText;
+		}
+		if (i >= txtAuto.Length && !St)
+		{
+			St = true;
+		}
+		return;
+	}
+
+	public virtual void FixedUpdate ()
+	{
+		Color color = PanelDialogue.color;
+		float num = color.a;
+		Color color2 = IconPersonage.color;
+		float a;
+		// The portrait always copies the panel's alpha, so both fade together.
+		color2.a = a = num;
+		IconPersonage.color = color2;
+		if (!ending)
+		{
+			if (!(this.txt.color.a >= 1f))
+			{
+				float num2 = this.txt.color.a + 0.1f;
+				Color color3 = this.txt.color;
+				float a2;
+				color3.a = a2 = num2;
+				this.txt.color = color3;
+			}
+			if (!(this.PanelDialogue.color.a >= 1f))
+			{
+				float num3 = this.PanelDialogue.color.a + 0.1f;
+				Color color4 = this.PanelDialogue.color;
+				float a3;
+				color4.a = a3 = num3;
+				this.PanelDialogue.color = color4;
+			}
+			if (this.tm > 0)
+			{
+				tm--;
+			}
+		}
+		else
+		{
+			if (!(this.txt.color.a <= 0f))
+			{
+				float num4 = this.txt.color.a - 0.1f;
+				Color color5 = this.txt.color;
+				float a4;
+				color5.a = a4 = num4;
+				this.txt.color = color5;
+			}
+			if (!(this.PanelDialogue.color.a <= 0f))
+			{
+				float num5 = this.PanelDialogue.color.a - 0.1f;
+				Color color6 = this.PanelDialogue.color;
+				float a5;
+				color6.a = a5 = num5;
+				this.PanelDialogue.color = color6;
+			}
+			// The root hides only when panel, text and name have all faded below 0.01.
+			if (!(this.PanelDialogue.color.a >= 0.01f) && !(this.txt.color.a >= 0.01f) && !(this.TextName.color.a >= 0.01f))
+			{
+				this.RootObject.SetActive(false);
+			}
+		}
+		return;
+	}
+
+	public virtual void OnEnable ()
+	{
+		ending = false;
+		return;
+	}
+
+	public virtual void End ()
+	{
+		ending = true;
+		this.NameText.EndName();
+		return;
+	}
+
+	public virtual void StopEnd ()
+	{
+		ending = false;
+		this.NameText.StopEndName();
+		return;
+	}
+
+	/// <summary>
+	/// Restarts typing from an empty box; _speed becomes the tick delay between steps.
+	/// </summary>
+	public virtual void TextDialog (string _Text, int _speed)
+	{
+		this.txt.text = string.Empty;
+		txtAuto = _Text;
+		St = false;
+		i = 0;
+		this.TimeText = _speed;
+		return;
+	}
+
+	public virtual void Main ()
+	{
+		return;
+	}
+}

@@ -11,7 +11,7 @@ public class AnimationStopEnd : StateMachineBehaviour
     public string[] StartNameBoolOff;
     public string[] StartNameBoolOn;
     int i = 0;
-	public void OnStateEnter(Animator animator)
+	public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
         if (StartNameBoolOff.Length > 0) {
             // i is a field shared by all four loops, so it is reset before each one.
@@ -33,7 +33,7 @@ public class AnimationStopEnd : StateMachineBehaviour
         }
     }
 
-	public void OnStateExit(Animator animator)
+	public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         
 

@@ -3,7 +3,6 @@ using UnityEngine.Events;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityStandardAssets.Characters.FirstPerson;
-using UnityStandardAssets.Utility;
 
 [Serializable]
 public class AmandaMovingForest : MonoBehaviour {

@@ -20,7 +20,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 		public bool AnimPlayerEnter = true;
 
 
-		public void OnStateEnter (Animator animator)
+		public override void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 		{
 			
 			animator.applyRootMotion = true;
@@ -38,7 +38,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 			GlobalInterfaceC.PlayerRunTimeAnim = false;
 		}
 
-		public void OnStateExit (Animator animator)
+		public override void OnStateExit (Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 		{
 
 			GlobalInterfaceC.PlayerStopEyes = StopEyesExit;

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AssemblyCSharp.Tests
+{
+	/// <summary>
+	/// Each test starts from a fresh player (Host.Reset), the game's statics reset, and a fresh
+	/// working folder holding a copy of Data/Languages, as the game reads Data/ from there.
+	/// </summary>
+	public abstract class GameTest : IDisposable
+	{
+		static readonly string Languages = FindLanguages();
+		readonly string previous = Directory.GetCurrentDirectory();
+		protected readonly string Folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+		protected GameTest()
+		{
+			Copy(Languages, Path.Combine(Folder, "Data", "Languages"));
+			Directory.CreateDirectory(Path.Combine(Folder, "Data", "GaDe"));
+			Directory.SetCurrentDirectory(Folder);
+			Host.Reset();
+			GlobalNull.FullResetGlobal();
+		}
+
+		public void Dispose()
+		{
+			Directory.SetCurrentDirectory(previous);
+			try { Directory.Delete(Folder, true); } catch (IOException) { }
+		}
+
+		static string FindLanguages()
+		{
+			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+			{
+				string p = Path.Combine(d.FullName, "Data", "Languages");
+				if (Directory.Exists(p)) return p;
+			}
+			throw new DirectoryNotFoundException("Data/Languages");
+		}
+
+		static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+			foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+		}
+
+		/// <summary>A scene object with a tag and components, as a scene holds it.</summary>
+		protected static GameObject Make(string name, string tag, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			if (tag != null) go.tag = tag;
+			foreach (Type t in components) go.AddComponent(t);
+			return go;
+		}
+
+		protected static void Write(string path, string text)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllText(path, text);
+		}
+	}
+}

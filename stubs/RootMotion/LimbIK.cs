@@ -5,16 +5,16 @@ using UnityEngine;
 
 namespace RootMotion.FinalIK
 {
-    public class LimbIK : MonoBehaviour
-    {
-        public LimbIKSolver solver = new LimbIKSolver();
-    }
+	public class LimbIK : MonoBehaviour
+	{
+		public LimbIKSolver solver = new LimbIKSolver();
+	}
 
-    // Serializable as the plug-in's solver is, so that a copied component gets its own solver.
-    [System.Serializable]
-    public class LimbIKSolver
-    {
-        // 0..1: how much the IK would pull the limb to its target. A scene sets it.
-        public float IKPositionWeight;
-    }
+	// Serializable as the plug-in's solver is, so that a copied component gets its own solver.
+	[System.Serializable]
+	public class LimbIKSolver
+	{
+		// 0..1: how much the IK would pull the limb to its target. A scene sets it.
+		public float IKPositionWeight;
+	}
 }

@@ -5,27 +5,27 @@ using UnityEngine;
 
 namespace RootMotion.FinalIK
 {
-    public class LookAtIK : MonoBehaviour
-    {
-        public LookAtIKSolver solver = new LookAtIKSolver();
-    }
+	public class LookAtIK : MonoBehaviour
+	{
+		public LookAtIKSolver solver = new LookAtIKSolver();
+	}
 
-    // Serializable as the plug-in's solver is, so that a copied component gets its own solver.
-    [System.Serializable]
-    public class LookAtIKSolver
-    {
-        public float IKPositionWeight;
-        public float headWeight;
-        public float bodyWeight;
-        // What the head would look at.
-        public Transform target;
-        public LookAtIKBone head = new LookAtIKBone();
-    }
+	// Serializable as the plug-in's solver is, so that a copied component gets its own solver.
+	[System.Serializable]
+	public class LookAtIKSolver
+	{
+		public float IKPositionWeight;
+		public float headWeight;
+		public float bodyWeight;
+		// What the head would look at.
+		public Transform target;
+		public LookAtIKBone head = new LookAtIKBone();
+	}
 
-    [System.Serializable]
-    public class LookAtIKBone
-    {
-        // The head bone's local axis that would be pointed at the target.
-        public Vector3 axis;
-    }
+	[System.Serializable]
+	public class LookAtIKBone
+	{
+		// The head bone's local axis that would be pointed at the target.
+		public Vector3 axis;
+	}
 }

@@ -2,18 +2,18 @@
 // returns and SteamAchievment / SaveProgress keep in a field.
 namespace Steamworks
 {
-    public struct AppId_t
-    {
-        public uint m_AppId;
+	public struct AppId_t
+	{
+		public uint m_AppId;
 
-        public AppId_t(uint value)
-        {
-            m_AppId = value;
-        }
+		public AppId_t(uint value)
+		{
+			m_AppId = value;
+		}
 
-        public override string ToString()
-        {
-            return m_AppId.ToString();
-        }
-    }
+		public override string ToString()
+		{
+			return m_AppId.ToString();
+		}
+	}
 }

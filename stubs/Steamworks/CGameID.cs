@@ -2,18 +2,18 @@
 // SaveProgress make from the app id and keep in a field.
 namespace Steamworks
 {
-    public struct CGameID
-    {
-        public ulong m_GameID;
+	public struct CGameID
+	{
+		public ulong m_GameID;
 
-        public CGameID(AppId_t appId)
-        {
-            m_GameID = appId.m_AppId;
-        }
+		public CGameID(AppId_t appId)
+		{
+			m_GameID = appId.m_AppId;
+		}
 
-        public override string ToString()
-        {
-            return m_GameID.ToString();
-        }
-    }
+		public override string ToString()
+		{
+			return m_GameID.ToString();
+		}
+	}
 }

@@ -2,12 +2,12 @@
 // that isn't there. Only what SteamAchievment and SaveProgress call.
 namespace Steamworks
 {
-    public static class SteamUtils
-    {
-        // No Steam client runs, so there is no app: the id is 0.
-        public static AppId_t GetAppID()
-        {
-            return new AppId_t(0);
-        }
-    }
+	public static class SteamUtils
+	{
+		// No Steam client runs, so there is no app: the id is 0.
+		public static AppId_t GetAppID()
+		{
+			return new AppId_t(0);
+		}
+	}
 }

@@ -3,11 +3,11 @@
 // also makes `using UnityScript;` valid.
 namespace UnityScript.Lang
 {
-    public static class Extensions
-    {
-        public static int get_length(string s)
-        {
-            return s.Length;
-        }
-    }
+	public static class Extensions
+	{
+		public static int get_length(string s)
+		{
+			return s.Length;
+		}
+	}
 }

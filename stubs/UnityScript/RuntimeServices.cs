@@ -4,18 +4,18 @@
 // valid.
 namespace Boo.Lang.Runtime
 {
-    public static class RuntimeServices
-    {
-        // UnityScript's string + string; a null side counts as "".
-        public static string op_Addition(string lhs, string rhs)
-        {
-            return string.Concat(lhs, rhs);
-        }
+	public static class RuntimeServices
+	{
+		// UnityScript's string + string; a null side counts as "".
+		public static string op_Addition(string lhs, string rhs)
+		{
+			return string.Concat(lhs, rhs);
+		}
 
-        // UnityScript's == on two objects: both null, the same object, or Equals.
-        public static bool EqualityOperator(object lhs, object rhs)
-        {
-            return object.Equals(lhs, rhs);
-        }
-    }
+		// UnityScript's == on two objects: both null, the same object, or Equals.
+		public static bool EqualityOperator(object lhs, object rhs)
+		{
+			return object.Equals(lhs, rhs);
+		}
+	}
 }

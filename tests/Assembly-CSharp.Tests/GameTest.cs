@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +26,7 @@ namespace AssemblyCSharp.Tests
 			Directory.SetCurrentDirectory(Folder);
 			Host.Reset();
 			GlobalNull.FullResetGlobal();
+			SteamUserStats.Reset();
 		}
 
 		public void Dispose()
@@ -34,11 +37,8 @@ namespace AssemblyCSharp.Tests
 
 		static string FindLanguages()
 		{
-			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-			{
-				string p = Path.Combine(d.FullName, "Data", "Languages");
-				if (Directory.Exists(p)) return p;
-			}
+			foreach (AssemblyMetadataAttribute a in typeof(GameTest).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>())
+				if (a.Key == "RepositoryRoot") return Path.Combine(a.Value, "Data", "Languages");
 			throw new DirectoryNotFoundException("Data/Languages");
 		}
 

@@ -254,9 +254,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				object r = m.Invoke(c, args);
-				if (r is IEnumerator e && name != "Start" && m.ReturnType == typeof(IEnumerator)) { StartCoroutine((MonoBehaviour)c, e); return null; }
-				return r;
+				return m.Invoke(c, args);
 			}
 			catch (TargetInvocationException ex)
 			{
@@ -269,7 +267,7 @@ namespace UnityEngine
 		{
 			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) Call(c, name, value, hasValue);
+				if (c is MonoBehaviour m && !c.destroyed && Call(c, name, value, hasValue) is IEnumerator e) StartCoroutine(m, e);
 		}
 
 		/// <summary>Sends a message to every active object, as Application.Quit does with OnApplicationQuit.</summary>

@@ -268,6 +268,7 @@ namespace UnityEngine
 			if (_parent != null) _parent._children.Remove(this);
 			_parent = p;
 			if (p != null) p._children.Add(this);
+			if (p != null && p.gameObject.asset) Host.Prefab(gameObject);
 			if (worldPositionStays)
 			{
 				rotation = wr;

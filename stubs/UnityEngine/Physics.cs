@@ -181,8 +181,7 @@ namespace UnityEngine.AI
 			Vector3 v = desiredVelocity;
 			if (v == Vector3.zero) return;
 			Vector3 step = v * Time.deltaTime;
-			float left = remainingDistance - stoppingDistance;
-			if (step.magnitude > left) step = step.normalized * left;
+			if (step.magnitude > remainingDistance) step = step.normalized * remainingDistance;
 			if (updatePosition) transform.position += step;
 			if (updateRotation) transform.rotation = Quaternion.LookRotation(new Vector3(v.x, 0, v.z));
 		}

@@ -61,13 +61,12 @@ public class GamePlayPanel : MonoBehaviour
 		}
 		float conv;
 		conv = default(float);
-		// Each active case adds 25, so four active cases give 100; the shown label still prints a
-		// fixed 100.
+		// Each active case adds 25, so four active cases give 100; the label shows the sum.
 		for (i = 0; i < CaseMenu.Length; i++)
 			if (CaseMenu[i].Active == ba)
 				conv += 25;
 
-		TextGameplayFull.text = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Gamint/" + "Menu.txt")[23].ToUpper() + ": " + 100 +  "%";
+		TextGameplayFull.text = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Gamint/" + "Menu.txt")[23].ToUpper() + ": " + conv +  "%";
 
 
 		// Clicking the first case sets the pending sprite and texts, and NextCase then shows them

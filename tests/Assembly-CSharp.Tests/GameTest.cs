@@ -27,6 +27,13 @@ namespace AssemblyCSharp.Tests
 			Host.Reset();
 			GlobalNull.FullResetGlobal();
 			SteamUserStats.Reset();
+			// The statics that FullResetGlobal keeps across games start as at program start.
+			GlobalGame.Language = "English";
+			GlobalGame.LevelNameLoading = null;
+			ThePrelude_Progress.ProgressFull = ThePrelude_Progress.ProgressStory = ThePrelude_Progress.MainGame = 0;
+			ThePrelude_Progress.Bonus = ThePrelude_Progress.MelondStr = ThePrelude_Progress.DollisaStr = ThePrelude_Progress.PochaStr = ThePrelude_Progress.BookStr = false;
+			SteamOff.SteamActive = true;
+			GlobalTextGame.TextGame = null;
 		}
 
 		public void Dispose()

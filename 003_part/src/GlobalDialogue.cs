@@ -134,10 +134,10 @@ public class GlobalDialogue : MonoBehaviour
 {
 
 	    Answuses=false;
+		// The answered line's event, taken before NextDialogue moves DialogNumber on.
+		UnityEvent answer = DialogueScript.Dialogue[DialogNumber].UseAnswer[num].AnswerEvent;
         NextDialogue();
-		// DialogNumber has already advanced, so this reads UseAnswer of the next line, not of the
-		// one answered.
-		DialogueScript.Dialogue[DialogNumber].UseAnswer[num].AnswerEvent.Invoke();
+		answer.Invoke();
 }
 	 // конец текста
      public void EndDialogue()

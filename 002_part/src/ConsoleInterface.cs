@@ -177,9 +177,8 @@ public class ConsoleInterface : UnityEngine.MonoBehaviour
 
 		bool bb;
 		bb = ConsoleClassic.Call(a);
-		// Only the second handler's result is kept; a true from ConsoleClassic alone plays no
-		// sound.
-		bb = ConsolePart1.Call(a);
+		// Both handlers run; a true from either plays the sound.
+		bb |= ConsolePart1.Call(a);
 
 		if (a == "clear")
 		{

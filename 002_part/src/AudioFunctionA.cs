@@ -54,7 +54,7 @@ public class AudioFunctionA : MonoBehaviour {
         }
 
 
-        if (NoneVolume == false && DestroyAuObject == false && ActiveVolumeNull == false && _StopSmooth == false)
+        if (NoneVolume == false && ActiveVolumeNull == false && _StopSmooth == false)
         {
             if (audi.volume < Volume)
                 audi.volume = audi.volume + (Volume - audi.volume) / SmoothVolume;

@@ -29,12 +29,12 @@ public class KeyFunction : MonoBehaviour
 			// ignored.
 			if (ButtonKey != string.Empty && Input.GetButtonDown(ButtonKey) && Active == false){
 				Active = true;
-				if (TimeAfter != 0)
+				if (StartOfTimes != 0)
 					TimeAfter = StartOfTimes;
 			}
 			if (UseGetKey == true && Input.GetKeyDown(GetKey) && Active == false){
 				Active = true;
-				if (TimeAfter != 0)
+				if (StartOfTimes != 0)
 					TimeAfter = StartOfTimes;
 			}
 

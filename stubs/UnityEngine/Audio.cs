@@ -90,7 +90,7 @@ namespace UnityEngine
 			{
 				playTime += step;
 				time = playTime;
-				if (playTime >= clip.length && !loop) playTime = -1;
+				if (clip == null || playTime >= clip.length && !loop) playTime = -1;
 				else if (loop && clip.length > 0) playTime %= clip.length;
 			}
 			if (oneShotTime >= 0)

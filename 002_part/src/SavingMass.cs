@@ -232,8 +232,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 		if (NewPos != UnityEngine.Vector3.zero || NewRot != UnityEngine.Vector2.zero)
 		{
 			nod = MapDocument.CreateElement("Transform");
-			if (NewPos != UnityEngine.Vector3.zero)
-			{
+			// LoadPlayer reads all five values, so a zero position or view is written too.
 				attr = MapDocument.CreateAttribute("PositionX");
 				// Written with the current culture's number format, which matches float.Parse in
 				// LoadPlayer.
@@ -245,9 +244,6 @@ public class SavingMass : UnityEngine.MonoBehaviour
 				attr = MapDocument.CreateAttribute("PositionZ");
 				attr.Value = string.Empty + NewPos.z;
 				nod.Attributes.Append(attr);
-			}
-			if (NewRot != UnityEngine.Vector2.zero)
-			{
 				attr = MapDocument.CreateAttribute("RotationY");
 				// NewRot.y is loaded as head pitch, NewRot.x as body yaw.
 				attr.Value = string.Empty + NewRot.y;
@@ -255,7 +251,6 @@ public class SavingMass : UnityEngine.MonoBehaviour
 				attr = MapDocument.CreateAttribute("RotationX");
 				attr.Value = string.Empty + NewRot.x;
 				nod.Attributes.Append(attr);
-			}
 			mapElement.AppendChild(nod);
 		}
 		mapElement = MapDocument.SelectNodes("/Player")[0];

@@ -54,7 +54,6 @@ public static class Play
 
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
-		player.transform.eulerAngles = new Vector3(0, 90, 0);
 		player.AddComponent<FirstPersonController>();
 		player.AddComponent<PlayerLife>();
 		player.AddComponent<AudioSource>();

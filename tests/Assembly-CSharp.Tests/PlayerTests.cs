@@ -107,6 +107,24 @@ namespace AssemblyCSharp.Tests
 		}
 
 		[Fact]
+		public void CabinetButtonTurnsOnWithinReachThenOff()
+		{
+			Player();
+			var b = Add<ButtonAutomation>("Button");
+			int on = 0, off = 0;
+			b.FunctionActiveAutomation.AddListener(() => on++);
+			b.FunctionDeactiveAutomation.AddListener(() => off += 10);
+			b.transform.position = new Vector3(1.3f, 0.9f, 0);
+			Host.Step();
+			Press(b, "Left Click", true);
+			b.transform.position = new Vector3(1.1f, 0.9f, 0);
+			Press(b, "Left Click", true);
+			Assert.Equal((1, true), (on + off, C.PlayerStopMove && C.PlayerAnim && C.PlayerPositionAnim == new Vector3(2.756f, 0.645f, 3.958f)));
+			Press(b, "Left Click", true);
+			Assert.Equal((11, false), (on + off, C.PlayerStopMove));
+		}
+
+		[Fact]
 		public void PlayerWalksByTheAxesAndStepsWithTheFootstepsOfItsGround()
 		{
 			GameObject player = Player();
@@ -170,6 +188,25 @@ namespace AssemblyCSharp.Tests
 			Host.SetAxis("Vertical", 1);
 			Host.Step(10);
 			Near(new Vector3(60 - 0.2828f, y + 0.2828f, 0), player.transform.position);
+		}
+
+		[Fact]
+		public void SimpleWalkerTurnsSpeedsUpAndFalls()
+		{
+			var move = Make("Player", null, typeof(Rigidbody), typeof(PlayerMove)).GetComponent<PlayerMove>();
+			move.CameraObj = new GameObject("Camera");
+			move.CameraObj.transform.SetParent(move.transform);
+			move.heightPlayer = 1;
+			Host.SetAxis("Mouse X", 1);
+			Host.SetAxis("Mouse Y", 1);
+			Host.SetAxis("Vertical", 1);
+			Host.Step(2);
+			Vector3 v = move.GetComponent<Rigidbody>().velocity;
+			Near(new Vector3(340, 20, 0), move.CameraObj.transform.eulerAngles);
+			Assert.True(move.spd == 0.75f && v.z > 1 && v.y < -0.059f && v.y > -0.061f);
+			Host.SetAxis("Vertical", 0);
+			Host.Step();
+			Assert.Equal(0.7425f, move.spd, 4);
 		}
 
 		[Fact]
@@ -251,6 +288,31 @@ namespace AssemblyCSharp.Tests
 			Host.Step(2);
 			Assert.Equal((shown, dialogue ? 5 : 3), (GlobalInterface.InterfaceInventary, GlobalInterface.CenterActive));
 			Assert.Equal(dialogue ? 0 : 0.2f, hud.CenterActiveUI_Text.color.a, 3);
+		}
+
+		[Fact]
+		public void LookedAtObjectNarrowsTheViewWithinRangeAndItEasesBack()
+		{
+			Player();
+			Hud();
+			Camera cam = Camera.main;
+			cam.gameObject.AddComponent<PlayerCamera>();
+			cam.fieldOfView = 80;
+			var view = Add<ObjectViewPlayer>("Picture");
+			view.Field = 30;
+			view.transform.position = new Vector3(0, 0.9f, 3);
+			Host.Step();
+			view.SendMessage("OnMouseEnter");
+			Host.Step();
+			Assert.Equal(78.04f, cam.fieldOfView, 3);
+			view.transform.position = new Vector3(0, 0.9f, 2);
+			Host.Step(150);
+			Assert.Equal(30, cam.fieldOfView, 0);
+			view.SendMessage("OnMouseExit");
+			cam.SendMessage("PositionZero");
+			Host.Step(100);
+			Assert.Equal(55, cam.fieldOfView, 0);
+			Near(Vector3.zero, cam.transform.localPosition);
 		}
 
 		[Fact]

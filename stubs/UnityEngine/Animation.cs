@@ -12,7 +12,7 @@ namespace UnityEngine
 
 	public class RuntimeAnimatorController : Object { }
 
-	public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+	public enum AnimatorControllerParameterType { Float = 1, Bool = 4 }
 
 	public class AnimatorControllerParameter
 	{
@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		internal string stateName;
 		public int shortNameHash { get; internal set; }
-		public int fullPathHash { get { return shortNameHash; } }
 		public float normalizedTime { get; internal set; }
 
 		public bool IsName(string name) { return stateName == name; }
@@ -73,10 +72,6 @@ namespace UnityEngine
 
 		public float GetFloat(string name) { return values.TryGetValue(name, out float v) ? v : 0; }
 
-		public void SetInteger(string name, int value) { Set(name, value, AnimatorControllerParameterType.Int); }
-
-		public int GetInteger(string name) { return (int)GetFloat(name); }
-
 		public void Play(string stateName) { Play(stateName, -1, 0); }
 
 		public void Play(string stateName, int layer) { Play(stateName, layer, 0); }
@@ -104,8 +99,6 @@ namespace UnityEngine
 	public abstract class StateMachineBehaviour : ScriptableObject
 	{
 		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-
-		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 
 		public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 	}

@@ -11,8 +11,6 @@ namespace UnityEngine
 		internal static bool quitted;
 		public static int targetFrameRate = -1;
 
-		public static bool isPlaying { get { return true; } }
-
 		/// <summary>Quits: every object gets OnApplicationQuit; Host.Quitted tells the host to stop.</summary>
 		public static void Quit()
 		{
@@ -33,10 +31,6 @@ namespace UnityEngine
 		public static void DeleteAll() { values.Clear(); }
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-
-		public static void DeleteKey(string key) { values.Remove(key); }
-
-		public static void Save() { }
 
 		public static void SetString(string key, string value) { values[key] = value; }
 
@@ -74,10 +68,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-
-		public static void LogError(object message) { Console.WriteLine(message); }
 	}
 
 	public struct Resolution
@@ -85,8 +75,6 @@ namespace UnityEngine
 		public int width;
 		public int height;
 		public int refreshRate;
-
-		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
 	}
 
 	public static class Screen
@@ -128,13 +116,11 @@ namespace UnityEngine
 
 	public static class RenderSettings
 	{
-		public static bool fog;
 		public static Color fogColor;
 		public static float fogDensity;
 
 		internal static void Reset()
 		{
-			fog = false;
 			fogColor = new Color(0.5f, 0.5f, 0.5f, 1);
 			fogDensity = 0.01f;
 		}

@@ -19,10 +19,7 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static float volume = 1;
-		public static bool pause;
 	}
-
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
 	public sealed class AudioSource : Behaviour
 	{
@@ -30,13 +27,10 @@ namespace UnityEngine
 		float playTime = -1, oneShotTime = -1;
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake;
 		public bool ignoreListenerVolume;
 		public float spatialBlend;
 		public float minDistance = 1;
 		public float maxDistance = 500;
-		public float time;
 
 		public float volume { get { return _volume; } set { _volume = Mathf.Clamp(value, 0, 1); } }
 
@@ -48,7 +42,6 @@ namespace UnityEngine
 		{
 			if (clip == null) return;
 			playTime = 0;
-			time = 0;
 		}
 
 		public void Stop() { playTime = -1; oneShotTime = -1; }
@@ -89,7 +82,6 @@ namespace UnityEngine
 			if (playTime >= 0)
 			{
 				playTime += step;
-				time = playTime;
 				if (clip == null || playTime >= clip.length && !loop) playTime = -1;
 				else if (loop && clip.length > 0) playTime %= clip.length;
 			}

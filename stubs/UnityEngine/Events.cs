@@ -12,10 +12,6 @@ namespace UnityEngine.Events
 	{
 		internal List<Delegate> calls = new List<Delegate>();
 
-		public int GetPersistentEventCount() { return calls.Count; }
-
-		public void RemoveAllListeners() { calls.Clear(); }
-
 		// A copy for Instantiate: calls on objects inside the copied hierarchy go to their copies.
 		internal UnityEventBase Copy(Dictionary<object, object> map)
 		{
@@ -31,8 +27,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { calls.Add(call); }
-
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
 
 		public void Invoke()
 		{

@@ -15,12 +15,11 @@ namespace UnityEngine
 	{
 		static List<GameObject> objects = new List<GameObject>();
 		static List<Coroutine> coroutines = new List<Coroutine>();
-		static List<(MonoBehaviour owner, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
 		static List<Object> destroyQueue = new List<Object>();
 		static List<(Object obj, double at)> timedDestroys = new List<(Object, double)>();
 		internal static List<(string name, Action build)> scenes = new List<(string, Action)>();
 		internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
-		internal static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		internal static HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
 		internal static Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static string pendingScene;
 		internal static AsyncOperation pendingAsync;
@@ -32,20 +31,17 @@ namespace UnityEngine
 		{
 			objects = new List<GameObject>();
 			coroutines.Clear();
-			invokes.Clear();
 			destroyQueue.Clear();
 			timedDestroys.Clear();
 			scenes.Clear();
 			resources.Clear();
 			held.Clear();
 			down.Clear();
-			up.Clear();
 			axes.Clear();
 			pendingScene = null;
 			pendingAsync = null;
 			frame = 0;
 			Time.now = 0;
-			Time.frameCount = 0;
 			SceneManager.Reset();
 			PlayerPrefs.DeleteAll();
 			AudioListener.volume = 1;
@@ -63,7 +59,6 @@ namespace UnityEngine
 			for (int f = 0; f < frames; f++)
 			{
 				frame++;
-				Time.frameCount = frame;
 				Time.now = frame * (double)Time.deltaTime;
 				foreach (MonoBehaviour b in Behaviours())
 				{
@@ -74,12 +69,6 @@ namespace UnityEngine
 				}
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "FixedUpdate", null, false);
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "Update", null, false);
-				foreach (var inv in invokes.ToArray())
-				{
-					if (inv.at > Time.now + 1e-6) continue;
-					invokes.Remove(inv);
-					if (inv.owner) Call(inv.owner, inv.method, null, false);
-				}
 				foreach (Coroutine c in coroutines.ToArray()) Resume(c);
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "LateUpdate", null, false);
 				EndOfFrame();
@@ -90,7 +79,7 @@ namespace UnityEngine
 
 		public static void Press(KeyCode key) { Press("key:" + key); }
 
-		public static void Release(string name) { if (held.Remove(name)) up.Add(name); }
+		public static void Release(string name) { held.Remove(name); }
 
 		public static void Release(KeyCode key) { Release("key:" + key); }
 
@@ -332,10 +321,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.now + time)); }
-
-		internal static void CancelInvoke(MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == (object)owner); }
-
 		// ---- destroy ----
 
 		internal static void Destroy(Object obj, float t)
@@ -373,7 +358,6 @@ namespace UnityEngine
 			if (c is MonoBehaviour m)
 			{
 				StopCoroutines(m);
-				CancelInvoke(m);
 				if (c.awoken) Call(c, "OnDestroy", null, false);
 			}
 			c.destroyed = true;
@@ -410,7 +394,6 @@ namespace UnityEngine
 						if (!c.destroyed && (!(c is Behaviour b) || b._enabled)) c.EndFrame();
 			FlushDestroys();
 			down.Clear();
-			up.Clear();
 		}
 
 		static void FlushDestroys()
@@ -603,10 +586,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string scene;
@@ -619,11 +598,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double now;
-		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return 0.02f; } }
-		public static float fixedDeltaTime { get { return 0.02f; } set { } }
-		public static float timeScale = 1;
-		public static int frameCount { get; internal set; }
+		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
 
 	public enum KeyCode
@@ -641,16 +617,8 @@ namespace UnityEngine
 
 		public static bool GetButtonDown(string buttonName) { return Host.down.Contains(buttonName); }
 
-		public static bool GetButtonUp(string buttonName) { return Host.up.Contains(buttonName); }
-
-		public static bool GetKey(KeyCode key) { return Host.held.Contains("key:" + key); }
-
 		public static bool GetKeyDown(KeyCode key) { return Host.down.Contains("key:" + key); }
 
-		public static bool GetKeyUp(KeyCode key) { return Host.up.Contains("key:" + key); }
-
 		public static float GetAxis(string axisName) { return Host.axes.TryGetValue(axisName, out float v) ? v : 0; }
-
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 	}
 }

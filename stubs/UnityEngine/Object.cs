@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public int GetInstanceID() { return base.GetHashCode(); }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		internal object CloneShallow() { return MemberwiseClone(); }
@@ -59,10 +57,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
-	public enum Space { World, Self }
 
 	public sealed class GameObject : Object
 	{
@@ -95,8 +89,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 
 		public string tag { get { return _tag; } set { _tag = value; } }
-
-		public bool CompareTag(string tag) { return _tag == tag; }
 
 		public bool activeSelf { get { return _active; } }
 
@@ -148,17 +140,11 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value) { Host.SendMessage(this, methodName, value, true); }
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Host.SendMessage(this, methodName, value, true); }
-
-		public void SendMessage(string methodName, SendMessageOptions options) { Host.SendMessage(this, methodName, null, false); }
-
 		public static GameObject FindWithTag(string tag)
 		{
 			foreach (GameObject go in Host.Objects()) if (go.activeInHierarchy && go._tag == tag) return go;
 			return null;
 		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
@@ -187,17 +173,11 @@ namespace UnityEngine
 
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
-		public bool CompareTag(string tag) { return _gameObject.CompareTag(tag); }
-
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-
-		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-
-		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
 
 		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
 
@@ -215,31 +195,16 @@ namespace UnityEngine
 		internal bool _enabled = true;
 
 		public bool enabled { get { return _enabled; } set { Host.SetEnabled(this, value); } }
-
-		public bool isActiveAndEnabled { get { return _enabled && _gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 
-		public Coroutine StartCoroutine(string methodName) { return Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName, null, false)); }
-
-		public void StopCoroutine(Coroutine routine) { Host.StopCoroutine(routine); }
-
-		public void StopAllCoroutines() { Host.StopCoroutines(this); }
-
-		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time); }
-
-		public void CancelInvoke() { Host.CancelInvoke(this); }
-
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-	}
+	public class ScriptableObject : Object { }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -324,23 +289,7 @@ namespace UnityEngine
 
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) _localRotation = _localRotation * Quaternion.Euler(eulers);
-			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
-
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-
-		public void LookAt(Transform target) { LookAt(target.position); }
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 d = worldPosition - position;
-			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
-		}
+		public void Rotate(float x, float y, float z) { _localRotation = _localRotation * Quaternion.Euler(x, y, z); }
 
 		public Transform Find(string path)
 		{
@@ -353,12 +302,6 @@ namespace UnityEngine
 				t = next;
 			}
 			return t;
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t._parent) if (t == p) return true;
-			return false;
 		}
 
 		public IEnumerator GetEnumerator() { return new List<Transform>(_children).GetEnumerator(); }
@@ -375,8 +318,6 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta;
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
 		public Vector2 anchoredPosition
 		{
@@ -390,8 +331,6 @@ namespace UnityEngine
 			RectTransform r = (RectTransform)clone;
 			r.sizeDelta = sizeDelta;
 			r.pivot = pivot;
-			r.anchorMin = anchorMin;
-			r.anchorMax = anchorMax;
 		}
 	}
 
@@ -433,14 +372,6 @@ namespace UnityEngine
 		public readonly float min, max;
 
 		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : PropertyAttribute
-	{
-		public readonly string tooltip;
-
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

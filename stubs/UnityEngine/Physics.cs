@@ -31,17 +31,10 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-	}
-
 	public struct RaycastHit
 	{
-		public Vector3 point;
 		public float distance;
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics
@@ -61,26 +54,16 @@ namespace UnityEngine
 					if (t >= 0 && t <= maxDistance && t < best)
 					{
 						best = t;
-						hitInfo = new RaycastHit { point = origin + d * t, distance = t, collider = c };
+						hitInfo = new RaycastHit { distance = t, collider = c };
 					}
 				}
 			}
 			return best != float.MaxValue;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			return Raycast(origin, direction, out RaycastHit hit, maxDistance);
-		}
-
 		public static bool Linecast(Vector3 start, Vector3 end)
 		{
 			return Raycast(start, end - start, out RaycastHit hit, (end - start).magnitude);
-		}
-
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
-		{
-			return Raycast(start, end - start, out hitInfo, (end - start).magnitude);
 		}
 
 		// Distance along the ray to the box (the slab test), or -1 for a miss; a ray that starts inside
@@ -106,34 +89,16 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public float drag;
 		public float mass = 1;
-		public bool isKinematic;
-		public bool useGravity = true;
-
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			if (mode == ForceMode.Force) velocity += force * (Time.fixedDeltaTime / mass);
-			else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Impulse) velocity += force / mass;
-			else velocity += force;
-		}
-
 		public void AddTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
-
-		public void AddTorque(Vector3 torque, ForceMode mode) { angularVelocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? torque : torque * Time.fixedDeltaTime; }
 
 		internal override void EndFrame()
 		{
-			if (isKinematic) return;
 			float dt = Time.fixedDeltaTime;
 			transform.position += velocity * dt;
 			if (angularVelocity != Vector3.zero) transform.rotation = Quaternion.Euler(angularVelocity * (dt * Mathf.Rad2Deg)) * transform.rotation;
@@ -150,10 +115,8 @@ namespace UnityEngine.AI
 		Vector3? destination;
 		public float speed = 3.5f;
 		public float stoppingDistance;
-		public float angularSpeed = 120;
 		public bool updatePosition = true;
 		public bool updateRotation = true;
-		public bool isStopped;
 
 		public bool SetDestination(Vector3 target)
 		{
@@ -161,20 +124,16 @@ namespace UnityEngine.AI
 			return true;
 		}
 
-		public bool hasPath { get { return destination.HasValue; } }
-
 		public float remainingDistance { get { return destination.HasValue ? Vector3.Distance(transform.position, destination.Value) : 0; } }
 
 		public Vector3 desiredVelocity
 		{
 			get
 			{
-				if (!destination.HasValue || isStopped || remainingDistance <= stoppingDistance) return Vector3.zero;
+				if (!destination.HasValue || remainingDistance <= stoppingDistance) return Vector3.zero;
 				return (destination.Value - transform.position).normalized * speed;
 			}
 		}
-
-		public void ResetPath() { destination = null; }
 
 		internal override void EndFrame()
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60;
 		public float farClipPlane = 1000;
-		public float nearClipPlane = 0.3f;
 
 		/// <summary>The enabled camera on the object tagged MainCamera.</summary>
 		public static Camera main
@@ -26,20 +25,13 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LightType { Spot, Directional, Point }
-
 	public sealed class Light : Behaviour
 	{
 		public float range = 10;
 		public float intensity = 1;
-		public Color color = Color.white;
 	}
 
-	public class Shader : Object { }
-
 	public class Texture : Object { }
-
-	public class Texture2D : Texture { }
 
 	public sealed class Sprite : Object { }
 
@@ -89,13 +81,10 @@ namespace UnityEngine
 
 	public sealed class MeshRenderer : Renderer { }
 
-	public sealed class SkinnedMeshRenderer : Renderer { }
-
 	public sealed class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX;
 	}
 
 	public sealed class MeshFilter : Component
@@ -116,7 +105,6 @@ namespace UnityEngine
 	public sealed class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 }
 

@@ -20,15 +20,9 @@ namespace UnityEngine.UI
 		public float fillAmount = 1;
 	}
 
-	public class RawImage : MaskableGraphic
-	{
-		public Texture texture;
-	}
-
 	public class Text : MaskableGraphic
 	{
 		string _text = "";
-		public int fontSize = 14;
 
 		public string text { get { return _text; } set { _text = value ?? ""; } }
 	}
@@ -51,10 +45,6 @@ namespace UnityEngine.UI
 		string _text = "";
 
 		public string text { get { return _text; } set { _text = value ?? ""; } }
-
-		public void ActivateInputField() { }
-
-		public void Select() { }
 	}
 }
 

@@ -70,7 +70,6 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "FixedUpdate", null, false);
 				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "Update", null, false);
 				foreach (Coroutine c in coroutines.ToArray()) Resume(c);
-				foreach (MonoBehaviour b in Behaviours()) if (b.started && Runs(b)) Call(b, "LateUpdate", null, false);
 				EndOfFrame();
 			}
 		}
@@ -269,56 +268,32 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner };
-			c.stack.Push(routine);
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			Advance(c);
 			if (!c.done) coroutines.Add(c);
 			return c;
 		}
 
-		internal static void StopCoroutine(Coroutine c)
-		{
-			if (c == null) return;
-			c.done = true;
-			coroutines.Remove(c);
-		}
-
 		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine c in coroutines.ToArray()) if (c.owner == (object)owner) StopCoroutine(c);
+			coroutines.RemoveAll(c => c.owner == (object)owner);
 		}
 
+		// A routine waits a frame for anything it yields, or its time for a WaitForSeconds; it ends
+		// with its object's deactivation or destruction.
 		static void Resume(Coroutine c)
 		{
-			if (c.done) return;
-			if (!c.owner || !c.owner.gameObject.activeInHierarchy) { StopCoroutine(c); return; }
-			if (frame <= c.frame) return;
-			object w = c.waiting;
-			if (w is WaitForSeconds s && Time.now + 1e-6 < c.until) return;
-			if (w is Coroutine inner && !inner.done) return;
-			if (w is AsyncOperation op && !op.isDone) return;
+			if (!c.owner || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); return; }
+			if (frame <= c.frame || Time.now + 1e-6 < c.until) return;
 			Advance(c);
 			if (c.done) coroutines.Remove(c);
 		}
 
 		static void Advance(Coroutine c)
 		{
-			while (true)
-			{
-				IEnumerator top = c.stack.Peek();
-				if (!top.MoveNext())
-				{
-					c.stack.Pop();
-					if (c.stack.Count == 0) { c.done = true; return; }
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				c.waiting = y;
-				c.frame = frame;
-				if (y is WaitForSeconds s) c.until = Time.now + s.seconds;
-				return;
-			}
+			if (!c.routine.MoveNext()) { c.done = true; return; }
+			c.frame = frame;
+			c.until = c.routine.Current is WaitForSeconds s ? Time.now + s.seconds : 0;
 		}
 
 		// ---- destroy ----
@@ -570,8 +545,7 @@ namespace UnityEngine
 	public class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal object waiting;
+		internal IEnumerator routine;
 		internal int frame;
 		internal double until;
 		internal bool done;

@@ -10,10 +10,5 @@ namespace Steamworks
 		{
 			m_AppId = value;
 		}
-
-		public override string ToString()
-		{
-			return m_AppId.ToString();
-		}
 	}
 }

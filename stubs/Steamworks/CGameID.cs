@@ -10,10 +10,5 @@ namespace Steamworks
 		{
 			m_GameID = appId.m_AppId;
 		}
-
-		public override string ToString()
-		{
-			return m_GameID.ToString();
-		}
 	}
 }

@@ -33,8 +33,6 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-		internal object CloneShallow() { return MemberwiseClone(); }
-
 		public static void Destroy(Object obj) { Host.Destroy(obj, 0f); }
 
 		public static void Destroy(Object obj, float t) { Host.Destroy(obj, t); }

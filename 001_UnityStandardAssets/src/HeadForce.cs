@@ -277,6 +277,7 @@ public class HeadForce : MonoBehaviour {
             if (UseTarget)
             {
                 Target = GetComponent<HeadForceRandom>().TargetRandom;
+                Off = false;
                 MoothSpeed = Respeed;
             }
             else

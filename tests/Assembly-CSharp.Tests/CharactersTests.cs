@@ -171,6 +171,22 @@ namespace AssemblyCSharp.Tests
 		}
 
 		[Fact]
+		public void HeadForceWithUseTargetGlidesItsTargetObjectToTheRandomPoint()
+		{
+			GameObject go = Head(out LookAtIK ik, out HeadForce head);
+			head.UseTarget = true;
+			head.TargetObject = new GameObject("Look").transform;
+			HeadForceRandom random = go.AddComponent<HeadForceRandom>();
+			random.TargetRandom = new GameObject("Random");
+			random.TargetRandom.transform.position = new Vector3(0, 1.5f, 2);
+			head.RandomGo(true);
+			Host.Step(60);
+			Assert.Equal(0.8f, ik.solver.headWeight, 2);
+			Assert.Equal(0.8f, ik.solver.bodyWeight, 2);
+			Assert.True(Vector3.Distance(random.TargetRandom.transform.position, head.TargetObject.position) < 0.01f);
+		}
+
+		[Fact]
 		public void HandsWeisHandsTheWeightOverInOrderOrEasesTheActiveHand()
 		{
 			GameObject go = Make("Hands", null, typeof(LimbIK), typeof(LimbIK));

@@ -140,6 +140,13 @@ public class AmandaKillPlayer : MonoBehaviour {
 		
 		
 		
+		//RANDOM SEE
+		if(RandomINot == true && PlayerEyeOut == true && PlayerEyeItem == true)
+			LastPlayer = WaitPlayerEyeTerr;
+		
+		if(RandomINot == true && PlayerInWarehouse == true)
+			LastPlayer = WaitPlayerWarhouse;
+		
 		//WARHOUSE AND TERR EYE
 		if(Physics.Linecast(transform.position + new Vector3(0, 1.8f, 0), Player.position) || MyEyes.See == false || RandomINot == true)
 		{
@@ -169,12 +176,6 @@ public class AmandaKillPlayer : MonoBehaviour {
 		
 		
 		
-		//RANDOM SEE
-		if(RandomINot == true && PlayerEyeOut == true && PlayerEyeItem == true)
-			LastPlayer = WaitPlayerEyeTerr;
-		
-		if(RandomINot == true && PlayerInWarehouse == true)
-			LastPlayer = WaitPlayerWarhouse;
 	}
 	
 	public void Move(Vector3 move)

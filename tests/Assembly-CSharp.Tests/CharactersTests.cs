@@ -290,6 +290,23 @@ namespace AssemblyCSharp.Tests
 		}
 
 		[Fact]
+		public void AmandaGoesToTheEyeSpotWhenTheEyeIsPutOutUnseen()
+		{
+			Player(8);
+			GameObject amanda = Make("Amanda", null, typeof(Animator), typeof(NavMeshAgent), typeof(AudioSource), typeof(PlayerView));
+			AmandaKillPlayer kill = amanda.AddComponent<AmandaKillPlayer>();
+			kill.MyEyes = amanda.GetComponent<PlayerView>();
+			kill.IRandomMeeting = new[] { new Vector3(-5, 0, 0) };
+			kill.WaitPlayerEyeTerr = new Vector3(3, 0, 0);
+			Host.Step(2);
+			kill.PlayerTakeEye();
+			kill.PlayerInTerEyePutOut(true);
+			Host.Step(100);
+			Assert.Equal(kill.WaitPlayerEyeTerr, kill.LastPlayer);
+			Assert.True(Vector3.Distance(amanda.transform.position, kill.WaitPlayerEyeTerr) <= 1.15f);
+		}
+
+		[Fact]
 		public void AmandaInTheForestChasesAtSpeedMaxAndKills()
 		{
 			GameObject player = Player(10);

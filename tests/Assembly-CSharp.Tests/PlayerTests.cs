@@ -357,6 +357,43 @@ namespace AssemblyCSharp.Tests
 			Assert.Equal(0, GlobalPlayer.ActionTargetNum);
 		}
 
+		[Fact]
+		public void MobsInRangeTakeSlotsAndTheTargetOffersItsActionsInThePrompt()
+		{
+			var gp = Add<GlobalPlayer>("GameController");
+			gp.Player = Make("Player", "Player");
+			gp._Target = Make("Target", null, typeof(AudioSource));
+			gp.TargetOn = AudioClip.Create("on", 1000, 1, 1000, false);
+			GlobalInterface hud = Hud();
+			gp.Player.transform.position = Vector3.back * 10;
+			int fired = -1;
+			var mobs = new MobTarget[2];
+			for (int i = 0; i < 2; i++)
+			{
+				int n = i;
+				mobs[i] = Add<MobTarget>("Mob");
+				mobs[i].DistancePlayer = 3;
+				mobs[i].transform.position = Vector3.right * (2 - i);
+				mobs[i].Actions = new[] { new ActionEventarget { ActionText = "Look" + i }, new ActionEventarget { ActionText = "Take" + i, ActionEvent = On(() => fired = n) } };
+			}
+			Host.Step();
+			Assert.All(GlobalPlayer.NearMobs, m => Assert.True(m == null));
+			gp.Player.transform.position = Vector3.zero;
+			Host.Step();
+			Press(gp, "Target", false);
+			Assert.Equal((mobs[1].gameObject, gp.TargetOn), (GlobalPlayer.NearMobs[GlobalPlayer.TargetMob], gp._Target.GetComponent<AudioSource>().clip));
+			Host.Step();
+			Assert.Equal(("Look1", 0.1f), (hud.CenterActiveUI_Text.text, hud.CenterActiveUI_Text.color.a));
+			Key(KeyCode.F);
+			Host.Step();
+			Assert.Equal("Take1", hud.CenterActiveUI_Text.text);
+			Key(KeyCode.Return);
+			Assert.Equal((1, false), (fired, GlobalPlayer.TargetActive));
+			gp.Player.transform.position = Vector3.right * 4;
+			Host.Step();
+			Assert.Equal(new[] { mobs[0].gameObject }, System.Array.FindAll(GlobalPlayer.NearMobs, m => m != null));
+		}
+
 		// A press of one frame, sent over the object as the pointer would when over is set.
 		static void Press(Component target, string button, bool over)
 		{

@@ -24,9 +24,9 @@ namespace AssemblyCSharp.Tests
 			ap.EventEndAnimation.AddListener(() => end++);
 			ap.EventsForPlayer = new[] { null, On(() => ev++) };
 			ap.EventsForPlayerHands = new[] { On(() => ev += 10) };
-			Host.Step();
+			// Called before the bed's Start, as a scene's event may.
 			ap.AnimationPlay();
-			Host.Step(5);
+			Host.Step(6);
 			Assert.True(player.transform.position == Vector3.up * 0.9f);
 			Host.Step(10);
 			Near(ap.PositionPlayer, player.transform.position);

@@ -82,8 +82,8 @@ namespace UnityStandardAssets.Characters.FirstPerson
 			GlobalInterfaceC.OtherAnimation = _AnimationPlayer;
 			GlobalInterfaceC.OtherAnimationHands = AnimationHandsPlayer;
 
-			// Looked up again while still null, for example when this is called before this
-			// object's Start.
+			// Both are looked up again while still null, for example when this is called before
+			// this object's Start.
 			if (EventsPlayer == null)
 				EventsPlayer = GameObject.FindWithTag ("Player").GetComponent<PlayerEvents> ();
 			
@@ -91,6 +91,8 @@ namespace UnityStandardAssets.Characters.FirstPerson
 				EventsPlayer.EventsPlayer = EventsForPlayer;
 
 			if (EventsForPlayerHands.Length > 0) {
+				if (EventsPlayerHands == null)
+					EventsPlayerHands = GameObject.FindWithTag ("HandsPlayer").GetComponent<PlayerHandsEvents> ();
 				EventsPlayerHands.EventsHands = EventsForPlayerHands;
 			}
 

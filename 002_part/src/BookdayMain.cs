@@ -248,9 +248,11 @@ public class BookdayMain : MonoBehaviour {
 			AnimatorsPaper[PaperBook] = BookPaper[PaperBook].GetComponent<Animator>();
 			AnimatorsPaper[PaperBook].SetBool("StartBoolStartOpen", true);
 			AnimatorsPaper[PaperBook].SetBool("Next", true);
-			RendPapers[PaperBook].materials[1].mainTexture = PapersTextures[PaperTextures + 1];
+			// With an odd texture count the last spread has no right-hand texture, so no front is set.
+			if (PapersTextures.Length > PaperTextures + 1)
+				RendPapers[PaperBook].materials[1].mainTexture = PapersTextures[PaperTextures + 1];
 			// The back texture is set only when one lies beyond the new front.
-			if(PapersTextures.Length > PaperTextures +3)
+			if(PapersTextures.Length > PaperTextures +2)
 			RendPapers[PaperBook].materials[0].mainTexture = PapersTextures[PaperTextures + 2];
 		}
 	}

@@ -22,11 +22,10 @@ namespace AssemblyCSharp.Tests
 			Host.Step();
 		}
 
-		[Fact]
-		public void TheDiaryOpensWithATipOnceTurnsTwoTexturesAPageWithinTheBookAndCloses()
+		// The diary with its page prefab, its tip and the given number of page textures.
+		static BookdayMain Book(int textures)
 		{
 			Write("Data/Languages/English/Episodes/Diary.txt", "a pen\nthe diary");
-			GameObject iface = Make("Interface", "Interface");
 			GameObject tip = Make("Tip", null, typeof(RectTransform), typeof(Image), typeof(TextRamkaDisplay));
 			Make("Text", null, typeof(Text)).transform.SetParent(tip.transform);
 			tip.GetComponent<TextRamkaDisplay>()._text = tip.GetComponentInChildren<Text>();
@@ -38,9 +37,17 @@ namespace AssemblyCSharp.Tests
 			b.TipObject = Host.Prefab(tip);
 			b.TextFile = "Diary";
 			b.NumberText = 2;
-			b.PapersTextures = new Texture[6];
-			for (int i = 0; i < 6; i++) b.PapersTextures[i] = new Texture { name = "t" + i };
+			b.PapersTextures = new Texture[textures];
+			for (int i = 0; i < textures; i++) b.PapersTextures[i] = new Texture { name = "t" + i };
 			b.AudioClipPapers = new[] { AudioClip.Create("leaf", 100, 1, 100, false) };
+			return b;
+		}
+
+		[Fact]
+		public void TheDiaryOpensWithATipOnceTurnsTwoTexturesAPageWithinTheBookAndCloses()
+		{
+			GameObject iface = Make("Interface", "Interface");
+			BookdayMain b = Book(6);
 			AudioSource au = b.GetComponent<AudioSource>();
 			int took = 0;
 			b.TakeEvent.AddListener(() => took++);
@@ -86,6 +93,20 @@ namespace AssemblyCSharp.Tests
 			b.ActiveBookday(true);
 			Host.Step(2);
 			Assert.Equal((2, 1), (took, iface.transform.childCount));
+		}
+
+		[Fact]
+		public void ABookWithAnOddTextureCountTurnsToItsLastLeftPage()
+		{
+			Make("Interface", "Interface");
+			BookdayMain b = Book(5);
+			b.ActiveBookday(true);
+			Host.Step();
+			Turned(b);
+			b.BookdayRightPaper();
+			Turned(b);
+			b.BookdayRightPaper();
+			Assert.Equal((4, "-/-"), (b.PaperTextures, Page(b, 2)));
 		}
 	}
 }

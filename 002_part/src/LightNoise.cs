@@ -104,6 +104,7 @@ public class LightNoise : MonoBehaviour
 	public virtual void ResetLight (  )
 	{
 		RandomRangeLight = false;
+		LiRange = LgRange;
 		Li.range = LgRange;
 		Li.intensity = LgIntensity;
 	}

@@ -145,6 +145,7 @@ namespace AssemblyCSharp.Tests
 			Assert.True(lo > 3.5f && lo < 4.3f && hi > 5.7f && hi < 6.5f);
 			n.SetStaticIntensity(9);
 			n.ResetLight();
+			Host.Step();
 			Assert.Equal((5f, 2f), (l.range, l.intensity));
 		}
 

@@ -24,7 +24,7 @@ public class MainGameHikl : MonoBehaviour {
 	void Update () {
 		
 		//Time game
-		Tm += Time.fixedDeltaTime * 1;
+		Tm += Time.deltaTime * 1;
 		
 		if(Tm > 1)
 		{

@@ -12,7 +12,7 @@ public class SaveActiveObject : UnityEngine.MonoBehaviour
 
 	/// <summary>
 	/// Reads attributes "Object&lt;i&gt;" on node "ActiveObject&lt;x&gt;". Values other than "0" or
-	/// "1" leave the object as it is, and null slots are skipped.
+	/// "1" leave the object as it is, and null slots and slots the save lacks are skipped.
 	/// </summary>
 	public virtual void Load(System.Xml.XmlDocument MapDocument, int x)
 	{
@@ -23,7 +23,7 @@ public class SaveActiveObject : UnityEngine.MonoBehaviour
 		{
 			if (_Objects[i] != null)
 			{
-				if (obj.SelectNodes("/World/ActiveObject" + x + "/Object" + i) != null)
+				if (obj.Attributes["Object" + i] != null)
 				{
 					if (obj.Attributes["Object" + i].Value == "0")
 					{

@@ -226,7 +226,7 @@ namespace AssemblyCSharp.Tests
 		}
 
 		// The level's saved parts, all on the MainSave as the scene joins them.
-		SavingMass Parts()
+		SavingMass Parts(bool grown = false)
 		{
 			door = Make("Door", null);
 			key = Make("Key", null);
@@ -242,7 +242,7 @@ namespace AssemblyCSharp.Tests
 				ev._event = new[] { new UnityEvent(), new UnityEvent() };
 				for (int i = 0; i < 2; i++) { string n = "e" + i; ev._event[i].AddListener(() => fired.Add(n)); }
 				m._Events = new[] { ev };
-				(m._ActiveObject = new[] { save.AddComponent<SaveActiveObject>() })[0]._Objects = new[] { door };
+				(m._ActiveObject = new[] { save.AddComponent<SaveActiveObject>() })[0]._Objects = grown ? new[] { door, Make("Lamp", null) } : new[] { door };
 				(m._ExistObject = new[] { save.AddComponent<SaveExistObjects>() })[0]._Objects = new[] { key };
 				(m._Sound = new[] { save.AddComponent<SaveSounds>() })[0]._Sounds = snd;
 				(m._Animator = new[] { save.AddComponent<SaveAnimators>() })[0]._Animator = new[] { anim };
@@ -265,11 +265,13 @@ namespace AssemblyCSharp.Tests
 			Application.Quit();
 			Assert.Empty(fired);
 
+			// The next start's object list has grown since the save; the new object is left as it is.
 			Host.Reset();
-			Parts();
+			Parts(true);
 			Host.Step();
 			Assert.Equal(new[] { "e1" }, fired);
 			Assert.False(door.activeSelf);
+			Assert.True(GameObject.Find("Lamp"));
 			Assert.False(key);
 			Assert.Equal(new[] { true, false }, Array.ConvertAll(snd, a => a.isPlaying));
 			Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Opened"));

@@ -51,9 +51,8 @@ public class GlobalInventary : MonoBehaviour
 		NodeGen=MapDocument.SelectNodes("/Player/Inventary")[0];
         for(i = 0;i<8;i++)
         {
-            // Slots marked "none" keep what they held; a missing Inventary node or attribute
-            // throws.
-            if(NodeGen.Attributes["Item"+i].Value !="none")ItemsPlayer[i] = Resources.Load("Items/"+NodeGen.Attributes["Item"+i].Value) as GameObject;
+            // Slots marked "none" are emptied; a missing Inventary node or attribute throws.
+            if(NodeGen.Attributes["Item"+i].Value !="none")ItemsPlayer[i] = Resources.Load("Items/"+NodeGen.Attributes["Item"+i].Value) as GameObject;else ItemsPlayer[i] = null;
         }
 	}	
 

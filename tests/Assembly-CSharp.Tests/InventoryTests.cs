@@ -194,7 +194,7 @@ namespace AssemblyCSharp.Tests
 			GlobalInventary.ItemsPlayer = new GameObject[8];
 			Slots[1] = old;
 			gc.Load(doc);
-			Assert.Equal(new[] { key, old, lamp }, Slots.Take(3));
+			Assert.Equal(new[] { key, null, lamp }, Slots.Take(3));
 
 			GlobalInventary.LoadInventary(new[] { "Ghost", "Lamp", "Key" });
 			Assert.Equal(new[] { lamp, key }, Slots.Take(2));

@@ -206,6 +206,13 @@ public class AnimationClickAction : MonoBehaviour {
                 EndAnimationFunction.Invoke();
             }
 
+            // Clamp at the end position and stop, so holding the button past it adds nothing.
+            if (AnimationLine > EndAnimation)
+            {
+                Truespeed = 0;
+                AnimationLine = EndAnimation;
+            }
+
             // Clamp at the start position and stop; the return callback fires only if a real push
             // was made first.
             if (AnimationLine < StartAnimation)    // Обнуляем скорость
@@ -247,7 +254,10 @@ public class AnimationClickAction : MonoBehaviour {
         }
 
         // Puts the animation at its end pose directly, bypassing the speed and event logic.
-        GetComponent<Animator>().SetFloat(Parline, EndAnimation);
+        if (Anim == null)
+            Anim = GetComponent<Animator>();
+        AnimationLine = EndAnimation;
+        Anim.SetFloat(Parline, AnimationLine);
     }
 
     public void OnMouseOver()  // При нахождении мышки над объектом

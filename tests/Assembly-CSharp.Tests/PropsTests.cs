@@ -41,6 +41,7 @@ namespace AssemblyCSharp.Tests
 			Assert.Equal(4, GlobalInterface.HandKeepMouse);
 			Assert.Equal((0.03f, 0.2f), (anim.GetFloat("Value"), a.AudioAction.volume));
 			Host.Step(40);
+			Assert.Equal(0.99f, anim.GetFloat("Value"));
 			Assert.Equal(new[] { 0, 1, 1 }, n);
 			Assert.Equal(0.2f, a.GetComponent<MeshRenderer>().material.GetColor("_EmissionColor").r, 2);
 			Host.Release("Left Click");

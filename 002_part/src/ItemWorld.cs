@@ -106,8 +106,7 @@ public class ItemWorld : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The text and the destruction run even when no cell was free, so with a full inventory the
-	/// item is lost.
+	/// With a full inventory nothing happens and the item stays in the world, as with a click.
 	/// </summary>
 	public void ItemAction()
 	{
@@ -119,6 +118,8 @@ public class ItemWorld : MonoBehaviour
 				GlobalInventary.ItemsPlayer[i] = PrefabMy;
 			}
 		}
+		if (State == false)
+			return;
 				
 		AddFunction.Invoke();
 		GameObject _ObjectText = Instantiate(ObjectText);
@@ -146,6 +147,8 @@ public class ItemWorld : MonoBehaviour
 				GlobalInventary.ItemsPlayer[i] = PrefabMy;
 			}
 		}
+		if (State == false)
+			return;
 
 		if(DestroyObjectAfter.Length != 0)
 		{

@@ -73,17 +73,20 @@ namespace AssemblyCSharp.Tests
 		}
 
 		[Theory]
-		[InlineData(8, 1f, true)]
-		[InlineData(0, 2.5f, true)]
-		[InlineData(0, 1f, false)]
-		public void ClickedItemStaysWhenSlotsAreFullOrOutOfReach(int held, float z, bool mouse)
+		[InlineData(8, 1f, true, "OnMouseOver")]
+		[InlineData(0, 2.5f, true, "OnMouseOver")]
+		[InlineData(0, 1f, false, "OnMouseOver")]
+		[InlineData(8, 9f, true, "ItemAction")]
+		[InlineData(8, 9f, true, "ItemTakeFast")]
+		public void ItemStaysWhenSlotsAreFullOrOutOfReach(int held, float z, bool mouse, string how)
 		{
 			Scene();
 			for (int i = 0; i < held; i++) Slots[i] = P("Old" + i);
 			ItemWorld key = World("Key", z);
 			key.ActiveMouse = mouse;
 			Host.Step();
-			Click(key);
+			Host.Press("Left Click");
+			key.SendMessage(how);
 			Host.Step();
 			Assert.True(key != null);
 			Assert.Equal(0, fired);

@@ -16,6 +16,7 @@ public class AnimatorSpeed : MonoBehaviour
 	public virtual void Start ()
 	{
 		Anim = GetComponent<Animator>();
+		Anim.speed = Speed;
 
 		// Both ends of Range are inclusive, so equal Min and Max give a fixed speed.
 		if (RandomUse == true)

@@ -95,6 +95,19 @@ namespace AssemblyCSharp.Tests
 			Assert.Equal(2, n);
 		}
 
+		[Theory]
+		[InlineData(false, 0.5f)]
+		[InlineData(true, 2f)]
+		public void AnimatorSpeedSetsItsSpeedOrARandomOneAtStart(bool random, float speed)
+		{
+			AnimatorSpeed s = Make("Fan", null, typeof(Animator), typeof(AnimatorSpeed)).GetComponent<AnimatorSpeed>();
+			s.Speed = 0.5f;
+			s.RandomUse = random;
+			s.Min = s.Max = 2;
+			Host.Step();
+			Assert.Equal(speed, s.GetComponent<Animator>().speed);
+		}
+
 		[Fact]
 		public void TheGateOpensByXYDistanceItsVokesObeyTheSwitchAndTheCanvasDropsSelection()
 		{

@@ -129,11 +129,13 @@ public class BlackScreen : MonoBehaviour
           Color temp15;
           this.Img.color = temp15 = temp13;
           UnityEngine.AudioListener.volume -= 0.05f;
-          // Savmas is only set when a MainSave object exists, so this exit path throws without
-          // one.
+          // Savmas is only set when a MainSave object exists; without one the level is not saved.
           if (!(this.Img.color.a <= 1) && !(UnityEngine.AudioListener.volume >= 0))
           {
-            this.Savmas.OnExitLevel();
+            if (this.Savmas != null)
+            {
+              this.Savmas.OnExitLevel();
+            }
             GlobalGame.LevelNameLoading = "LevelMenu";
             SceneManager.LoadScene("LevelLoading", LoadSceneMode.Single);
           }

@@ -121,6 +121,16 @@ namespace AssemblyCSharp.Tests
 			Assert.True(File.Exists("Data/Save/Level1.sav"));
 		}
 
+		[Fact]
+		public void HoldingCancelWithoutAMainSaveStillReturnsToTheMenu()
+		{
+			screen = Make("BlackScreen", null, typeof(Image), typeof(BlackScreen)).GetComponent<BlackScreen>();
+			screen.Game = true;
+			Host.Press("Cancel");
+			Host.Step(40);
+			Assert.Equal(("LevelLoading", "LevelMenu"), (Scene, GlobalGame.LevelNameLoading));
+		}
+
 		[Theory]
 		[InlineData(1, "Level2")]
 		[InlineData(0, null)]

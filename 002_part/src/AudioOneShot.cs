@@ -17,15 +17,15 @@ public class AudioOneShot : MonoBehaviour
 	public AudioPoint[] AudioSounds;
 
 	/// <summary>
-	/// x indexes AudioSounds. PlayClipAtPoint spawns its own source here, so the sound outlives
-	/// this object.
+	/// x indexes AudioSounds. Without a character source, PlayClipAtPoint spawns its own source
+	/// here, so the sound outlives this object.
 	/// </summary>
 	public virtual void AudioShot ( int x )
 	{
 		if (HaracterAudioSource == null)
 			AudioSource.PlayClipAtPoint( AudioSounds[x]._Sounds , transform.position , AudioSounds[x]._Volume );
 		if (HaracterAudioSource != null)
-			AudioSource.PlayClipAtPoint( AudioSounds[x]._Sounds , transform.position , AudioSounds[x]._Volume );
+			HaracterAudioSource.PlayOneShot( AudioSounds[x]._Sounds , AudioSounds[x]._Volume );
 	}
 
 	public virtual void SetComponent ( AudioOneShot cmp )

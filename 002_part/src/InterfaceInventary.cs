@@ -21,7 +21,7 @@ public class InterfaceInventary : MonoBehaviour
     private int ItemInt;
     private int i;
     private bool End;
-    private bool EndFinish;
+    private bool EndFinish = true;
     
     // Use this for initialization
     public virtual void Start()
@@ -37,8 +37,8 @@ public class InterfaceInventary : MonoBehaviour
         // End blocks reopening until the close animation has finished completely.
         if (GlobalInterface.InterfaceInventary == eg && !End)
         {
-            // EndFinish is true only after a full close, so the open sound plays once per opening.
-            // It does not play on the very first open, because EndFinish starts false.
+            // EndFinish is true only after a full close, and at the start, so the open sound plays
+            // once per opening.
             if (EndFinish == eg)
             {
                 Aud.PlayOneShot(OpenSound, Aud.volume + 0.5f);

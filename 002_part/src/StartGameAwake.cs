@@ -26,8 +26,7 @@ public class StartGameAwake : MonoBehaviour
         Directory.Delete("Data/Save", true);
       }
       Directory.CreateDirectory("Data/Save");
-      // The returned writer is not closed, so the file handle stays open until collected.
-      File.CreateText("Data/GaDe/v1");
+      File.CreateText("Data/GaDe/v1").Dispose();
     }
   }
   

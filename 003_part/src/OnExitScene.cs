@@ -7,10 +7,15 @@ public class OnExitScene : MonoBehaviour
 {
 	public virtual void Awake ()
 	{
-		// Subscribes on every Awake and never unsubscribes, so the handler stays registered after
-		// this object is destroyed.
-		SceneManager.sceneUnloaded += scene => this.OnExitLevel();
+		// The handler takes itself off at the unload it reports, so handlers don't pile up.
+		SceneManager.sceneUnloaded += Unloaded;
 		return;
+	}
+
+	void Unloaded (Scene scene)
+	{
+		SceneManager.sceneUnloaded -= Unloaded;
+		OnExitLevel();
 	}
 
 	public virtual void OnApplicationQuit ()

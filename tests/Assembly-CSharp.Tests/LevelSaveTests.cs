@@ -201,7 +201,7 @@ namespace AssemblyCSharp.Tests
 		}
 
 		[Fact]
-		public void ALoadKeepsTheObjectsMarkedToStayAndLogsEachUnload()
+		public void ALoadKeepsTheObjectsMarkedToStayAndLogsTheUnloadOfItsScene()
 		{
 			GameObject a = Make("Kept", null, typeof(LevelNotDeleteObject));
 			GameObject b = Make("Also", null, typeof(ObjectNoDestroyLevels));
@@ -213,7 +213,7 @@ namespace AssemblyCSharp.Tests
 			Console.SetOut(was);
 			Assert.True(a && b);
 			Assert.False(g);
-			Assert.Equal(2, log.ToString().Split("The scene was unloaded!").Length - 1);
+			Assert.Equal(1, log.ToString().Split("The scene was unloaded!").Length - 1);
 		}
 
 		[Fact]

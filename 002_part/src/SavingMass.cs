@@ -194,7 +194,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 
 	/// <summary>
 	/// A zero NewPos and a zero NewRot keep the stored Transform node; any nonzero value replaces
-	/// it. A zero component is not written, so a position of exactly (0,0,0) is never stored.
+	/// it, with all five values written.
 	/// </summary>
 	public virtual void SavePlayer(UnityEngine.Vector3 NewPos, UnityEngine.Vector2 NewRot)
 	{

@@ -13,7 +13,8 @@ public class SaveAnimators : UnityEngine.MonoBehaviour
 
 	/// <summary>
 	/// Null animators are skipped here, as Save writes no element for them, so "Anim&lt;i&gt;"
-	/// indices line up. Play with layer -1 restores the state hash and normalized time.
+	/// indices line up; so are animators the save has no element for. Play with layer -1 restores
+	/// the state hash and normalized time.
 	/// </summary>
 	public virtual void Load(System.Xml.XmlDocument MapDocument, int x)
 	{
@@ -21,9 +22,9 @@ public class SaveAnimators : UnityEngine.MonoBehaviour
 		i = 0;
 		while (i < _Animator.Length)
 		{
-			if (_Animator[i] != null)
+			no = MapDocument.SelectNodes("/World/Animator" + x + "/Anim" + i)[0];
+			if (_Animator[i] != null && no != null)
 			{
-				no = MapDocument.SelectNodes("/World/Animator" + x + "/Anim" + i)[0];
 				_Animator[i].Play(int.Parse(no.Attributes["NameStatePlay"].Value), -1, float.Parse(no.Attributes["Time"].Value));
 				t = 0;
 				// Bools are matched by index t; the saved parameter name isn't read, so parameter

@@ -37,8 +37,9 @@ public class SaveEvents : UnityEngine.MonoBehaviour
 		i = 0;
 		while (i < _event.Length)
 		{
-			// Each flagged event is replayed and stays flagged for the next save.
-			if (dt.Attributes["Active" + i].Value == "1")
+			// Each flagged event is replayed and stays flagged for the next save; one the save
+			// lacks is skipped.
+			if (dt.Attributes["Active" + i] != null && dt.Attributes["Active" + i].Value == "1")
 			{
 				_event[i].Invoke();
 				BoolEvent[i] = true;

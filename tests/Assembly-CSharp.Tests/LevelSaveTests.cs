@@ -249,13 +249,13 @@ namespace AssemblyCSharp.Tests
 			{
 				SavingMass m = save.GetComponent<SavingMass>();
 				ev = save.AddComponent<SaveEvents>();
-				ev._event = new[] { new UnityEvent(), new UnityEvent() };
-				for (int i = 0; i < 2; i++) { string n = "e" + i; ev._event[i].AddListener(() => fired.Add(n)); }
+				ev._event = new UnityEvent[grown ? 3 : 2];
+				for (int i = 0; i < ev._event.Length; i++) { string n = "e" + i; (ev._event[i] = new UnityEvent()).AddListener(() => fired.Add(n)); }
 				m._Events = new[] { ev };
 				(m._ActiveObject = new[] { save.AddComponent<SaveActiveObject>() })[0]._Objects = grown ? new[] { door, Make("Lamp", null) } : new[] { door };
 				(m._ExistObject = new[] { save.AddComponent<SaveExistObjects>() })[0]._Objects = new[] { key };
 				(m._Sound = new[] { save.AddComponent<SaveSounds>() })[0]._Sounds = snd;
-				(m._Animator = new[] { save.AddComponent<SaveAnimators>() })[0]._Animator = new[] { anim };
+				(m._Animator = new[] { save.AddComponent<SaveAnimators>() })[0]._Animator = grown ? new[] { anim, Add<Animator>("Fan") } : new[] { anim };
 			});
 		}
 
@@ -275,7 +275,7 @@ namespace AssemblyCSharp.Tests
 			Application.Quit();
 			Assert.Empty(fired);
 
-			// The next start's object list has grown since the save; the new object is left as it is.
+			// The next start's lists have grown since the save; what they gained is left as it is.
 			Host.Reset();
 			Parts(true);
 			Host.Step();

@@ -30,11 +30,11 @@ public class BlackScreen : MonoBehaviour
     this.TimeStartStop = 7;
   }
   
-  public virtual new void Awake()
+  public virtual void Awake()
   {
     if (GameObject.FindWithTag("MainSave") != null)
     {
-      this.Savmas = (SavingMass) GameObject.FindWithTag("MainSave").gameObject.GetComponent<SavingMass>();
+      this.Savmas = GameObject.FindWithTag("MainSave").gameObject.GetComponent<SavingMass>();
     }
     // The stored volume is the target; unless SoundPlus, audio starts silent and ramps up.
     this.VolumeGame = PlayerPrefs.GetFloat("Volume", 1.0f);
@@ -42,12 +42,11 @@ public class BlackScreen : MonoBehaviour
     {
       UnityEngine.AudioListener.volume = 0;
     }
-    this.Img = (Image) this.GetComponent<Image>();
+    this.Img = this.GetComponent<Image>();
   }
   
-  public virtual new void FixedUpdate()
+  public virtual void FixedUpdate()
   {
-    bool yes = true;
     // The overlay blocks UI clicks while it is more than 5% opaque.
     if (!(this.Img.color.a <= 0.05f))
     {
@@ -72,15 +71,12 @@ public class BlackScreen : MonoBehaviour
       }
       if (!this.end && !this.Game)
       {
-        if (!(this.Img.color.a <= 0) && this.ActiveAlphaColor == yes)
+        if (!(this.Img.color.a <= 0) && this.ActiveAlphaColor)
         {
           // Fade-in: alpha drops by ColorSpeedStart per step, 0.05 gives about 20 steps to clear.
-          float temp0 = this.Img.color.a - this.ColorSpeedStart;
-          Color temp1 = this.Img.color;
-          float temp2;
-          temp1.a = temp2 = temp0;
-          Color temp3;
-          this.Img.color = temp3 = temp1;
+          Color color = this.Img.color;
+          color.a -= this.ColorSpeedStart;
+          this.Img.color = color;
         }
         if (!this.BlackGr && !(UnityEngine.AudioListener.volume >= this.VolumeGame))
         {
@@ -88,25 +84,19 @@ public class BlackScreen : MonoBehaviour
         }
       }
       // With end set, this block and the next both add 0.05, so alpha rises 0.1 per step.
-      if (this.end == yes && !this.Game && this.ActiveAlphaColor == yes)
+      if (this.end && !this.Game && this.ActiveAlphaColor)
       {
-        float temp4 = this.Img.color.a + 0.05f;
-        Color temp5 = this.Img.color;
-        float temp6;
-        temp5.a = temp6 = temp4;
-        Color temp7;
-        this.Img.color = temp7 = temp5;
+        Color color = this.Img.color;
+        color.a += 0.05f;
+        this.Img.color = color;
       }
-      if (this.end == yes && !this.Game)
+      if (this.end && !this.Game)
       {
-        if (this.ActiveAlphaColor == yes)
+        if (this.ActiveAlphaColor)
         {
-          float temp8 = this.Img.color.a + 0.05f;
-          Color temp9 = this.Img.color;
-          float temp10;
-          temp9.a = temp10 = temp8;
-          Color temp11;
-          this.Img.color = temp11 = temp9;
+          Color color = this.Img.color;
+          color.a += 0.05f;
+          this.Img.color = color;
         }
         UnityEngine.AudioListener.volume -= 0.025f;
         // The load waits for alpha above 1 and volume below 0; an empty LevelName leaves the
@@ -118,16 +108,13 @@ public class BlackScreen : MonoBehaviour
       }
       // In-game, holding Cancel fades to black and lowers volume by 0.05 per step; releasing
       // reverses it.
-      if (this.Game == yes)
+      if (this.Game)
       {
         if (Input.GetButton("Cancel"))
         {
-          float temp12 = this.Img.color.a + 0.05f;
-          Color temp13 = this.Img.color;
-          float temp14;
-          temp13.a = temp14 = temp12;
-          Color temp15;
-          this.Img.color = temp15 = temp13;
+          Color color = this.Img.color;
+          color.a += 0.05f;
+          this.Img.color = color;
           UnityEngine.AudioListener.volume -= 0.05f;
           // Savmas is only set when a MainSave object exists; without one the level is not saved.
           if (!(this.Img.color.a <= 1) && !(UnityEngine.AudioListener.volume >= 0))
@@ -144,12 +131,9 @@ public class BlackScreen : MonoBehaviour
         {
           if (!(this.Img.color.a <= 0))
           {
-            float temp16 = this.Img.color.a - this.ColorSpeedStart;
-            Color temp17 = this.Img.color;
-            float temp18;
-            temp17.a = temp18 = temp16;
-            Color temp19;
-            this.Img.color = temp19 = temp17;
+            Color color = this.Img.color;
+            color.a -= this.ColorSpeedStart;
+            this.Img.color = color;
           }
           if (!(UnityEngine.AudioListener.volume >= this.VolumeGame))
           {
@@ -164,7 +148,7 @@ public class BlackScreen : MonoBehaviour
   /// Saves, then switches to the end fade, which loads LevelLoading; NameLevel is passed on through
   /// GlobalGame.LevelNameLoading.
   /// </summary>
-  public virtual new void NextLoadingLevelName(string NameLevel)
+  public virtual void NextLoadingLevelName(string NameLevel)
   {
     if (this.Savmas != null)
     {
@@ -180,7 +164,7 @@ public class BlackScreen : MonoBehaviour
   /// Immediate switch with no fade: sound is cut and the death prefab and sound are spawned right
   /// before loading LevelBlack.
   /// </summary>
-  public virtual new void NextLoadingBlack(string NameLevel)
+  public virtual void NextLoadingBlack(string NameLevel)
   {
     if (this.Savmas != null)
     {
@@ -193,7 +177,7 @@ public class BlackScreen : MonoBehaviour
     SceneManager.LoadScene("LevelBlack", LoadSceneMode.Single);
   }
   
-  public virtual new void ActiveAlpha(bool Bool)
+  public virtual void ActiveAlpha(bool Bool)
   {
     this.ActiveAlphaColor = Bool;
   }
@@ -201,22 +185,19 @@ public class BlackScreen : MonoBehaviour
   /// <summary>
   /// Sets overlay opacity directly; the fade logic continues from this value next step.
   /// </summary>
-  public virtual new void AlphaBlack(float Flt)
+  public virtual void AlphaBlack(float Flt)
   {
-    float temp0 = Flt;
-    Color temp1 = this.Img.color;
-    float temp2;
-    temp1.a = temp2 = temp0;
-    Color temp3;
-    this.Img.color = temp3 = temp1;
+    Color color = this.Img.color;
+    color.a = Flt;
+    this.Img.color = color;
   }
   
-  public virtual new void NextLevelName(string NameLevel)
+  public virtual void NextLevelName(string NameLevel)
   {
     SceneManager.LoadScene(NameLevel, LoadSceneMode.Single);
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -58,30 +58,27 @@ public class BookdayMain : MonoBehaviour {
 	// Update is called once per frame
 	public void Update ()
 	{
-		bool au = true;
 		// Opening and closing wait until no player animation is running.
-		if (Active == au && !ActiveStart && !GlobalInterfaceC.PlayerRunTimeAnim)
+		if (Active && !ActiveStart && !GlobalInterfaceC.PlayerRunTimeAnim)
 			BookStart();
-		if (!Active && ActiveStart == au && !GlobalInterfaceC.PlayerRunTimeAnim)
+		if (!Active && ActiveStart && !GlobalInterfaceC.PlayerRunTimeAnim)
 			BookFinish();
 		if (AnimList != null)
 		{
 			// While the turning page's End flag is set, page turns are blocked and the outgoing
 			// page sinks slightly each frame to avoid overlap; once End clears, it is destroyed.
-			if (AnimList.GetBool("End") == au)
+			if (AnimList.GetBool("End"))
 			{
 				EndListState = true;
 				StopList = true;
 				if (PaperDestroy != null)
 				{
-					float f = PaperDestroy.transform.position.y - 0.000015f;
-					Vector3 v3 = PaperDestroy.transform.position;
-					float teure;
-					v3.y = teure = f;
-					PaperDestroy.transform.position = v3;
+					Vector3 position = PaperDestroy.transform.position;
+					position.y -= 0.000015f;
+					PaperDestroy.transform.position = position;
 				}
 			}
-			if (!AnimList.GetBool("End") && EndListState == au)
+			if (!AnimList.GetBool("End") && EndListState)
 			{
 				Destroy(PaperDestroy);
 				EndListState = false;
@@ -95,8 +92,8 @@ public class BookdayMain : MonoBehaviour {
 		if (!tipbl)
 			if (TipObject != null)
 			{
-				GameObject b = Instantiate(TipObject);
-				b.GetComponent<TextRamkaDisplay>().TextIn = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Episodes/" + TextFile + ".txt")[NumberText - 1].ToUpper();
+				GameObject tip = Instantiate(TipObject);
+				tip.GetComponent<TextRamkaDisplay>().TextIn = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Episodes/" + TextFile + ".txt")[NumberText - 1].ToUpper();
 				tipbl = true;
 			}
 		Dontmove = false;
@@ -180,9 +177,8 @@ public class BookdayMain : MonoBehaviour {
 
 	public void BookdayLeftPaper()
 	{
-		bool a = true;
 		// Going back needs a spread past the first; each turn moves PaperTextures back by 2.
-		if (!StopList && ActiveStart == a && PaperTextures != 0 && !Dontmove)
+		if (!StopList && ActiveStart && PaperTextures != 0 && !Dontmove)
 		{
 			Audi.clip = AudioClipPapers[UnityEngine.Random.Range(0, AudioClipPapers.Length)];
 			Audi.Play();
@@ -218,10 +214,9 @@ public class BookdayMain : MonoBehaviour {
 
 	public void BookdayRightPaper()
 	{
-		bool a = true;
 		// Going forward needs two more textures: with 6 textures, PaperTextures may go from 0 to 2
 		// but not past 4.
-		if (!StopList && ActiveStart == a && PaperTextures < PapersTextures.Length - 2 && !Dontmove)
+		if (!StopList && ActiveStart && PaperTextures < PapersTextures.Length - 2 && !Dontmove)
 		{
 			Audi.clip = AudioClipPapers[UnityEngine.Random.Range(0, AudioClipPapers.Length)];
 			Audi.Play();

@@ -52,7 +52,6 @@ public class ButtonAutomation : MonoBehaviour
 	/// from also switching it off.
 	/// </summary>
 	public virtual void  OnMouseOver (){
-		bool a = true;
 		if(Input.GetButtonDown("Left Click"))
 		{
 			if(Vector3.Distance(Player.position, transform.position) < 1.2F)
@@ -69,7 +68,7 @@ public class ButtonAutomation : MonoBehaviour
 				}
 				// Turning off releases only movement; PlayerAnim and PlayerStopEyes stay as the
 				// activation set them.
-				if(activeauto == a && state == false)
+				if(activeauto && state == false)
 				{
 					activeauto = false;
 					FunctionDeactiveAutomation.Invoke();

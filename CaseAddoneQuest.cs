@@ -32,8 +32,7 @@ public class CaseAddoneQuest : MonoBehaviour
 
 	public void Click()
 	{
-		string TextInfo = null;
-		TextInfo = System.IO.File.ReadAllLines($"Data/Languages/{GlobalGame.Language}/Gamint/{FileText}.txt")[DesNum - 1]; //check description
+		string TextInfo = System.IO.File.ReadAllLines($"Data/Languages/{GlobalGame.Language}/Gamint/{FileText}.txt")[DesNum - 1]; //check description
 		// The 3-unit upward offset places the panel highlight relative to this card.
 		MainPanel.ClickCase(GetComponent<RectTransform>().anchoredPosition + new Vector2(0, 3), ImageIcon, StrokeName, TextInfo, Active);
 	}

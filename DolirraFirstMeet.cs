@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.AI;
@@ -82,11 +81,10 @@ public class DolirraFirstMeet : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isOn = true;
 		// Lerps a fraction TurnSpeed of the remaining angle each frame and stops once within 0.5
 		// degrees; with TurnSpeed 0.08, a 90 degree turn is under 0.5 degrees after about 63
 		// frames.
-		if ((Turn == isOn))
+		if (Turn)
 		{
 			Quaternion value = Quaternion.Euler(0, TurnXupd, 0);
 			transform.rotation = Quaternion.Lerp(transform.rotation, value, TurnSpeed);
@@ -101,7 +99,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		// Distance is measured on the XZ plane only, so waypoint heights never block arrival; a
 		// waypoint with y = 0 still counts as reached.
 		distP = Vector3.Distance((new Vector3(transform.position.x, 0, transform.position.z)), (new Vector3(PointWalk.x, 0, PointWalk.z)));
-		if ((ActivePatrol == isOn))
+		if (ActivePatrol)
 		{
 			EndState = false;
 			// Eases the agent toward the target speed, closing 5% of the gap per frame, so a
@@ -114,7 +112,7 @@ public class DolirraFirstMeet : MonoBehaviour
 			else
 			{
 				Move(agent.desiredVelocity);
-				((Animator)Anim).SetBool(("Walk"), true);
+				Anim.SetBool("Walk", true);
 			}
 			// Patrol ends only when the agent reports arrival and the flat distance agrees,
 			// because remainingDistance can read below stoppingDistance before a path is computed.
@@ -136,9 +134,9 @@ public class DolirraFirstMeet : MonoBehaviour
 		}
 		// With patrol off the agent is pinned to its own position so no leftover path drags it;
 		// skipped while the agent is disabled, since SetDestination needs an enabled agent.
-		if (!(ActivePatrol) && agent.enabled == isOn)
+		if (!(ActivePatrol) && agent.enabled)
 		{
-			((NavMeshAgent)agent).SetDestination(transform.position);
+			agent.SetDestination(transform.position);
 		}
 		// Each NumStoryl value waits for one condition, either reaching PointWalk or an animator
 		// flag going false, and then advances the story. Steps that set NumStoryl to -1 or leave
@@ -227,7 +225,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		// Waits until the animator clears "Remove", not for a distance.
 		if ((NumStoryl == 11))
 		{
-			if (((Animator)Anim).GetBool(("Remove")))
+			if (Anim.GetBool("Remove"))
 			{
 			}
 			else
@@ -247,7 +245,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		}
 		if ((NumStoryl == 13))
 		{
-			if (((Animator)Anim).GetBool(("End")))
+			if (Anim.GetBool("End"))
 			{
 			}
 			else
@@ -267,7 +265,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		}
 		if ((NumStoryl == 21))
 		{
-			if (((Animator)Anim).GetBool(("Kill")))
+			if (Anim.GetBool("Kill"))
 			{
 			}
 			else
@@ -287,7 +285,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		}
 		if ((NumStoryl == 23))
 		{
-			if (((Animator)Anim).GetBool(("End")))
+			if (Anim.GetBool("End"))
 			{
 			}
 			else
@@ -365,11 +363,11 @@ public class DolirraFirstMeet : MonoBehaviour
 
 	public virtual void EndPatrol()
 	{
-		((NavMeshAgent)agent).speed = 0;
+		agent.speed = 0;
 		EndState = true;
 		ActivePatrol = false;
 		Move(Vector3.zero);
-		((Animator)Anim).SetBool(("Walk"), false);
+		Anim.SetBool("Walk", false);
 	}
 
 	public virtual void TurnX(int x)
@@ -442,13 +440,13 @@ public class DolirraFirstMeet : MonoBehaviour
 		{
 			EndPatrol();
 			WhenSitLonace.Invoke();
-			((Animator)Anim).SetBool(("Sit"), true);
+			Anim.SetBool("Sit", true);
 			TurnX(162);
 			NumStoryl = 5;
 		}
 		if ((Numbr == 6))
 		{
-			((Animator)Anim).SetBool(("Run"), true);
+			Anim.SetBool("Run", true);
 			speed = 1.5f;
 			ActivePatrol = true;
 			PointWalk = new Vector3(33.49f, 18.21414f, 20.41f);
@@ -467,7 +465,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		if ((Numbr == 9))
 		{
 			EndPatrol();
-			((Animator)Anim).SetBool(("Run"), false);
+			Anim.SetBool("Run", false);
 			// The headings are cast to int, so fractional degrees are dropped; 215.5 becomes 215.
 			TurnX((int)_180);
 			NumStoryl = 9;
@@ -478,27 +476,27 @@ public class DolirraFirstMeet : MonoBehaviour
 			ActivePatrol = true;
 			PointWalk = new Vector3(49.64f, 0, 15.69f);
 			ReverseRotationMove = true;
-			((Animator)Anim).SetBool(("Backwalk"), true);
+			Anim.SetBool("Backwalk", true);
 			// NumStoryl stays at 9, so arriving at this point leads to step 11.
 			NumStoryl = 9;
 		}
 		if ((Numbr == 11))
 		{
 			EndPatrol();
-			((Animator)Anim).SetBool(("Backwalk"), false);
+			Anim.SetBool("Backwalk", false);
 			ReverseRotationMove = false;
 			NumStoryl = -1;
 		}
 		if ((Numbr == 12))
 		{
-			((Animator)Anim).SetBool(("TreeHand"), true);
+			Anim.SetBool("TreeHand", true);
 			TurnX((int)_40);
 		}
 		if ((Numbr == 13))
 		{
 			ActivePatrol = true;
-			((Animator)Anim).SetBool(("Run"), true);
-			((Animator)Anim).SetBool(("TreeHand"), false);
+			Anim.SetBool("Run", true);
+			Anim.SetBool("TreeHand", false);
 			speed = 1.5f;
 			PointWalk = new Vector3(48.703f, 18.21414f, 13.745f);
 			NumStoryl = 10;
@@ -507,18 +505,18 @@ public class DolirraFirstMeet : MonoBehaviour
 		{
 			EndPatrol();
 			TurnX((int)_160);
-			((Animator)Anim).SetBool(("TakeHeart"), true);
+			Anim.SetBool("TakeHeart", true);
 			NumStoryl = -1;
 		}
 		if ((Numbr == 15))
 		{
-			((Animator)Anim).SetBool(("Remove"), true);
+			Anim.SetBool("Remove", true);
 			NumStoryl = 11;
 		}
 		if ((Numbr == 16))
 		{
 			ActivePatrol = true;
-			((Animator)Anim).SetBool(("Walk"), true);
+			Anim.SetBool("Walk", true);
 			PointWalk = new Vector3(47.987f, 18.20925f, 42.86f);
 			NumStoryl = 12;
 		}
@@ -526,53 +524,53 @@ public class DolirraFirstMeet : MonoBehaviour
 		{
 			EndPatrol();
 			TurnX((int)_158);
-			((Animator)Anim).SetBool(("End"), true);
+			Anim.SetBool("End", true);
 			NumStoryl = 13;
 		}
 		if ((Numbr == 18))
 		{
-			((Animator)Anim).runtimeAnimatorController = AnimatorStady2;
+			Anim.runtimeAnimatorController = AnimatorStady2;
 			NumStoryl = -1;
 		}
 		if ((Numbr == 20))
 		{
 			ActivePatrol = true;
-			((Animator)Anim).SetBool(("Walk"), true);
+			Anim.SetBool("Walk", true);
 			PointWalk = new Vector3(47.234f, 18.20925f, 43.82f);
 			NumStoryl = 20;
 		}
 		if ((Numbr == 21))
 		{
 			EndPatrol();
-			((Animator)Anim).SetBool(("Walk"), false);
+			Anim.SetBool("Walk", false);
 			GetComponent<FunctionEvents>().CallEvent(3);
 			NumStoryl = -1;
 		}
 		if ((Numbr == 22))
 		{
-			((Animator)Anim).SetBool(("Kill"), true);
-			((NavMeshAgent)agent).enabled = false;
+			Anim.SetBool("Kill", true);
+			agent.enabled = false;
 			transform.position = new Vector3(46.464f, 18.20925f, 43.41f);
 			TurnX((int)_100);
-			((NavMeshAgent)agent).enabled = true;
+			agent.enabled = true;
 		}
 		if ((Numbr == 23))
 		{
 			NumStoryl = 21;
-			((Animator)Anim).SetBool(("Walk"), true);
+			Anim.SetBool("Walk", true);
 		}
 		if ((Numbr == 24))
 		{
 			ActivePatrol = true;
-			((Animator)Anim).SetBool(("Walk"), true);
+			Anim.SetBool("Walk", true);
 			PointWalk = new Vector3(0.866f, 18.21f, 39.281f);
 			NumStoryl = 22;
 		}
 		if ((Numbr == 25))
 		{
 			EndPatrol();
-			((Animator)Anim).SetBool(("Walk"), false);
-			((Animator)Anim).SetBool(("End"), true);
+			Anim.SetBool("Walk", false);
+			Anim.SetBool("End", true);
 			TurnX((int)_020);
 			GetComponent<FunctionEvents>().CallEvent(9);
 			NumStoryl = 23;
@@ -583,13 +581,13 @@ public class DolirraFirstMeet : MonoBehaviour
 		}
 		if ((Numbr == 27))
 		{
-			((Animator)Anim).runtimeAnimatorController = AnimatorStady3;
+			Anim.runtimeAnimatorController = AnimatorStady3;
 			NumStoryl = -1;
 		}
 		if ((Numbr == 50))
 		{
 			ActivePatrol = true;
-			((Animator)Anim).SetBool(("Walk"), true);
+			Anim.SetBool("Walk", true);
 			PointWalk = new Vector3(0.791f, 18, 37.11353f);
 			NumStoryl = 50;
 		}
@@ -597,26 +595,26 @@ public class DolirraFirstMeet : MonoBehaviour
 		{
 			EndPatrol();
 			TurnX((int)_70);
-			((Animator)Anim).SetBool(("Walk"), false);
+			Anim.SetBool("Walk", false);
 			NumStoryl = -1;
 		}
 		if ((Numbr == 52))
 		{
-			((Animator)Anim).SetBool(("Next"), true);
-			((NavMeshAgent)agent).enabled = false;
+			Anim.SetBool("Next", true);
+			agent.enabled = false;
 			transform.position = new Vector3(1.39f, 18.21f, 37.81f);
-			((NavMeshAgent)agent).enabled = true;
+			agent.enabled = true;
 			TurnX((int)_78);
 		}
 		if ((Numbr == 53))
 		{
-			((Animator)Anim).SetBool(("Next"), false);
+			Anim.SetBool("Next", false);
 		}
 		if ((Numbr == 54))
 		{
 			ActivePatrol = true;
 			speed = 1.7f;
-			((Animator)Anim).SetBool(("Walk"), true);
+			Anim.SetBool("Walk", true);
 			tmgg = 1;
 			PointWalk = new Vector3(4.53f, 18.21f, 27.65f);
 			NumStoryl = 51;
@@ -624,17 +622,17 @@ public class DolirraFirstMeet : MonoBehaviour
 		if ((Numbr == 55))
 		{
 			EndPatrol();
-			((Animator)Anim).SetBool(("Jump"), true);
+			Anim.SetBool("Jump", true);
 			TurnX((int)_180x);
-			((NavMeshAgent)agent).enabled = false;
+			agent.enabled = false;
 			TurnX((int)_180x);
 			NumStoryl = -1;
 		}
 		if ((Numbr == 56))
 		{
 			ActivePatrol = true;
-			((NavMeshAgent)agent).enabled = true;
-			((Animator)Anim).SetBool(("Jump"), false);
+			agent.enabled = true;
+			Anim.SetBool("Jump", false);
 			PointWalk = new Vector3(-0.1155904f, 16.81116f, 9.003705f);
 		}
 	}

@@ -90,7 +90,6 @@ public class DollisaGame : MonoBehaviour
 	
 	
 	public virtual void  Update (){
-		bool a = true;
 		if(GameStady == 0)
 		{
 			GameOneDollisa();
@@ -105,7 +104,7 @@ public class DollisaGame : MonoBehaviour
 		}
 		// DeadState latches so the death events and animator flags fire once, not every frame
 		// while Dead stays true.
-		if(Dead == a && ! DeadState)
+		if(Dead && ! DeadState)
 		{
 			DeadState = true;
 			DeadFunction.Invoke();
@@ -127,7 +126,7 @@ public class DollisaGame : MonoBehaviour
 			// not rise with the cup.
 			MoveSmoothGBox(Patron, new Vector3(BoxAX, 0.0086F, - BoxAY));
 		}
-		if(ResetBoxes == a)
+		if(ResetBoxes)
 		{
 			if(ResetEnd > 0)
 			{
@@ -183,7 +182,7 @@ public class DollisaGame : MonoBehaviour
 					// frames.
 					if(ResetEnd == 0)
 					{
-						if(StepPlayer == a)
+						if(StepPlayer)
 						{
 							StartPlayerChange.Invoke();
 						}
@@ -223,7 +222,6 @@ public class DollisaGame : MonoBehaviour
 	/// -50/_SpeedReset, with StateSmena marking the first as done.
 	/// </summary>
 	public virtual void  SmenaOne (){
-		bool a = true;
 		if(Peremeshka > - 25 / _SpeedReset && StateSmena == false)
 		{
 			// Order matters: the middle cup is moved off 0 before the 0.15 checks, so the cup
@@ -264,7 +262,7 @@ public class DollisaGame : MonoBehaviour
 			}
 			StateSmena = true;
 		}
-		if(Peremeshka < - 50 / _SpeedReset && StateSmena == a)
+		if(Peremeshka < - 50 / _SpeedReset && StateSmena)
 		{
 			BoxAY = 0;
 			BoxBY = 0;
@@ -294,7 +292,6 @@ public class DollisaGame : MonoBehaviour
 	/// -0.15.
 	/// </summary>
 	public virtual void  SmenaTwo (){
-		bool a = true;
 		if(Peremeshka > - 25 / _SpeedReset && StateSmena == false)
 		{
 			if(BoxBX == - 0.15F)
@@ -332,7 +329,7 @@ public class DollisaGame : MonoBehaviour
 			}
 			StateSmena = true;
 		}
-		if(Peremeshka < - 50 / _SpeedReset && StateSmena == a)
+		if(Peremeshka < - 50 / _SpeedReset && StateSmena)
 		{
 			BoxAY = 0;
 			BoxBY = 0;
@@ -361,7 +358,6 @@ public class DollisaGame : MonoBehaviour
 	/// Swaps slots 0 and -0.15 with the middle cup arcing out.
 	/// </summary>
 	public virtual void  SmenaThree (){
-		bool a = true;
 		if(Peremeshka > - 25 / _SpeedReset && StateSmena == false)
 		{
 			if(BoxBX == 0)
@@ -399,7 +395,7 @@ public class DollisaGame : MonoBehaviour
 			}
 			StateSmena = true;
 		}
-		if(Peremeshka < - 50 / _SpeedReset && StateSmena == a)
+		if(Peremeshka < - 50 / _SpeedReset && StateSmena)
 		{
 			BoxAY = 0;
 			BoxBY = 0;
@@ -428,7 +424,6 @@ public class DollisaGame : MonoBehaviour
 	/// Swaps slots 0 and 0.15 with the 0.15 cup arcing out.
 	/// </summary>
 	public virtual void  SmenaFour (){
-		bool a = true;
 		if(Peremeshka > - 25 / _SpeedReset && StateSmena == false)
 		{
 			if(BoxBX == 0.15F)
@@ -466,7 +461,7 @@ public class DollisaGame : MonoBehaviour
 			}
 			StateSmena = true;
 		}
-		if(Peremeshka < - 50 / _SpeedReset && StateSmena == a)
+		if(Peremeshka < - 50 / _SpeedReset && StateSmena)
 		{
 			BoxAY = 0;
 			BoxBY = 0;
@@ -496,7 +491,6 @@ public class DollisaGame : MonoBehaviour
 	/// the far side by the sign of Y.
 	/// </summary>
 	public virtual void  SmenaFive (){
-		bool a = true;
 		if(Peremeshka > - 25 / _SpeedReset && StateSmena == false)
 		{
 			if(BoxAX == 0.15F)
@@ -537,7 +531,7 @@ public class DollisaGame : MonoBehaviour
 			}
 			StateSmena = true;
 		}
-		if(Peremeshka < - 50 / _SpeedReset && StateSmena == a)
+		if(Peremeshka < - 50 / _SpeedReset && StateSmena)
 		{
 			if(BoxAY == 0.15F)
 			{
@@ -589,7 +583,6 @@ public class DollisaGame : MonoBehaviour
 	/// Same outer swap as SmenaFive, with the Y sides flipped.
 	/// </summary>
 	public virtual void  SmenaSix (){
-		bool a = true;
 		if(Peremeshka > - 25 / _SpeedReset && StateSmena == false)
 		{
 			if(BoxAX == - 0.15F)
@@ -630,7 +623,7 @@ public class DollisaGame : MonoBehaviour
 			}
 			StateSmena = true;
 		}
-		if(Peremeshka < - 50 / _SpeedReset && StateSmena == a)
+		if(Peremeshka < - 50 / _SpeedReset && StateSmena)
 		{
 			if(BoxAY == 0.15F)
 			{
@@ -758,7 +751,6 @@ public class DollisaGame : MonoBehaviour
 	/// player may pick. -1 to -65 plays the reveal, and -105 to -125 is the opponent's turn.
 	/// </summary>
 	public virtual void  GameOneDollisa (){
-		bool a = true;
 		if(_Time > 0)
 		{
 			_Time -=  1;
@@ -784,7 +776,7 @@ public class DollisaGame : MonoBehaviour
 		}
 		if(_Time == - 50)
 		{
-			if(Dead == a)
+			if(Dead)
 			{
 				Anim.SetBool("PlayerDead", true);
 				BoxAZ = 0;
@@ -846,7 +838,6 @@ public class DollisaGame : MonoBehaviour
 	
 	
 	public virtual void  GameTwoDollisa (){
-		bool a = true;
 		if(_Time > 0)
 		{
 			_Time -=  1;
@@ -870,7 +861,7 @@ public class DollisaGame : MonoBehaviour
 		}
 		if(_Time == - 50)
 		{
-			if(Dead == a)
+			if(Dead)
 			{
 				Anim.SetBool("PlayerDead", true);
 				BoxAZ = 0;
@@ -938,7 +929,6 @@ public class DollisaGame : MonoBehaviour
 	
 	
 	public virtual void  GameThreeDollisa (){
-		bool a = true;
 		if(_Time > 0)
 		{
 			_Time -=  1;
@@ -961,7 +951,7 @@ public class DollisaGame : MonoBehaviour
 		}
 		if(_Time == - 50)
 		{
-			if(Dead == a)
+			if(Dead)
 			{
 				Anim.SetBool("PlayerDead", true);
 				BoxAZ = 0;

@@ -16,20 +16,18 @@ public class CursorVisble : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-        bool a;
-        a = true;
         // When VisibleStart is false the lock state is left unchanged unless LockCursor is set;
         // LockCursor is applied last, so it overrides the unlock done for a visible cursor.
         if (!VisibleStart)
         {
             Cursor.visible = false;
         }
-        if (VisibleStart == a)
+        if (VisibleStart)
         {
             Cursor.lockState = CursorLockMode.None;
             Cursor.visible = true;
         }
-        if (LockCursor == a)
+        if (LockCursor)
         {
             Cursor.lockState = CursorLockMode.Locked;
         }

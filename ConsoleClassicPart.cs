@@ -36,7 +36,7 @@ public class ConsoleClassicPart : MonoBehaviour {
             {
                 res = true;
                 text = "Level: " + str.Substring(6, str.Length - 6);
-                UnityEngine.SceneManagement.SceneManager.LoadScene(string.Empty + str.Substring(6, str.Length - 6));
+                UnityEngine.SceneManagement.SceneManager.LoadScene(str.Substring(6, str.Length - 6));
             }
         }
 

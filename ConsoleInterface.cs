@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class ConsoleInterface : UnityEngine.MonoBehaviour
@@ -41,12 +40,11 @@ public class ConsoleInterface : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool q = true;
 
 		if (Input.GetButtonDown("Console"))
 		{
 			ConsoleActive = !ConsoleActive;
-			if (ConsoleActive == q)
+			if (ConsoleActive)
 			{
 				Console.SetActive(true);
 				i = 0;
@@ -129,9 +127,7 @@ public class ConsoleInterface : UnityEngine.MonoBehaviour
 	public virtual void Info(string str)
 	{
 		string a = InfoTxt.text;
-		string b = null;
-		b = str + "\n" + a;
-		InfoTxt.text = b;
+		InfoTxt.text = str + "\n" + a;
 		// Newest lines are prepended, so keeping the first 1023 characters drops the oldest text.
 		if (InfoTxt.text.Length > 1023)
 		{
@@ -148,17 +144,16 @@ public class ConsoleInterface : UnityEngine.MonoBehaviour
 
 	public virtual void Enter()
 	{
-		bool q = true;
 
-		string a = Inpf.text;
+		string command = Inpf.text;
 
-		if (!(a == string.Empty) & !(a == "`"))
+		if (!(command == string.Empty) & !(command == "`"))
 		{
-			Info(a);
+			Info(command);
 
 			// LastArrow points one past the new entry, so the next Up shows it.
 			LastArrow = LastI + 1;
-			StringLast[LastI] = a;
+			StringLast[LastI] = command;
 			LastI++;
 			// When all 50 slots fill, entries shift down one, dropping the oldest, and LastI stays
 			// at 49.
@@ -175,19 +170,18 @@ public class ConsoleInterface : UnityEngine.MonoBehaviour
 			}
 		}
 
-		bool bb;
-		bb = ConsoleClassic.Call(a);
+		bool handled = ConsoleClassic.Call(command);
 		// Both handlers run; a true from either plays the sound.
-		bb |= ConsolePart1.Call(a);
+		handled |= ConsolePart1.Call(command);
 
-		if (a == "clear")
+		if (command == "clear")
 		{
-			bb = true;
+			handled = true;
 			InfoTxt.text = string.Empty;
 			Info("Clear!");
 		}
 
-		if (bb == q)
+		if (handled)
 		{
 			Au.Play();
 		}

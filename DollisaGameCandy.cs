@@ -21,10 +21,9 @@ public class DollisaGameCandy : MonoBehaviour
 	
 	
 	public virtual void  Update (){
-		bool a = true;
 		// Eases a tenth of the remaining distance per frame toward a fixed local point while
 		// active.
-		if(Active == a)
+		if(Active)
 		{
 			transform.localPosition = Vector3.MoveTowards(transform.localPosition, new Vector3(0.1417F, 1.081F, - 0.8765F), Vector3.Distance(transform.localPosition, new Vector3(0.1417F, 1.081F, - 0.8765F)) / 10);
 		}

@@ -25,10 +25,9 @@ public class DollisaGameGbox : MonoBehaviour
 	
 	
 	public virtual void  Update (){
-		bool a = true;
 		// Smena is a one-frame flag set by DollisaGame on each move and cleared after playing a
 		// random reset sound; ResetSound must not be empty.
-		if(Smena == a)
+		if(Smena)
 		{
 			Aud.clip = ResetSound[UnityEngine.Random.Range(0, ResetSound.Length)];
 			Aud.Play();
@@ -38,10 +37,9 @@ public class DollisaGameGbox : MonoBehaviour
 	
 	
 	public virtual void  OnMouseOver (){
-		bool a = true;
 		if(Input.GetButtonDown("Left Click"))
 		{
-			if(ScriptGame.ChooseActive == a)
+			if(ScriptGame.ChooseActive)
 			{
 				ScriptGame.GboxChoose = NumberBox;
 				Aud.clip = ChangeSound;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ExitInPlace : MonoBehaviour
@@ -32,7 +31,7 @@ public class ExitInPlace : MonoBehaviour
     
 	    	// Continue.sav ends up holding only the scene name.
 	    	var writer = new StreamWriter(("Data/Save/Continue.sav"));
-	    	writer.Write(RuntimeServices.op_Addition((string.Empty) , SceneName));
+	    	writer.Write(SceneName);
 	    	writer.Close();
 	}
 }

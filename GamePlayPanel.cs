@@ -44,7 +44,6 @@ public class GamePlayPanel : MonoBehaviour
 
 	public void OnEnable()
 	{
-		bool ba = true;
 		// Menu.txt must have at least 24 lines: index 5 is the locked-case text and index 23 the
 		// progress label.
 		string[] MenuStr = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Gamint/" + "Menu.txt");
@@ -63,7 +62,7 @@ public class GamePlayPanel : MonoBehaviour
 		conv = default(float);
 		// Each active case adds 25, so four active cases give 100; the label shows the sum.
 		for (i = 0; i < CaseMenu.Length; i++)
-			if (CaseMenu[i].Active == ba)
+			if (CaseMenu[i].Active)
 				conv += 25;
 
 		TextGameplayFull.text = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Gamint/" + "Menu.txt")[23].ToUpper() + ": " + conv +  "%";
@@ -73,9 +72,8 @@ public class GamePlayPanel : MonoBehaviour
 		// straight away.
 		CaseMenu[0].Click();
 		var conA = NoneImg.color;
-		Color conB;
 		conA.a = 0;
-		NoneImg.color = conB = conA;
+		NoneImg.color = conA;
 		NextCase();
 	}
 
@@ -85,40 +83,31 @@ public class GamePlayPanel : MonoBehaviour
 	/// </summary>
 	public void FixedUpdate()
 	{
-		bool gf = true;
-		if (ReImage == gf)
+		if (ReImage)
 		{
 			if (!(MainImg.color.a <= 0))
 			{
-				float ca2 = MainImg.color.a - 0.1f;
 				var cb2 = MainImg.color;
-				Color cc2;
-				cb2.a = ca2;
-				MainImg.color = cc2 = cb2;
+				cb2.a -= 0.1f;
+				MainImg.color = cb2;
 			}
 			if (!(NoneImg.color.a <= 0))
 			{
-				float ca2 = NoneImg.color.a - 0.1f;
 				var cb2 = NoneImg.color;
-				Color cc2;
-				cb2.a = ca2;
-				NoneImg.color = cc2 = cb2;
+				cb2.a -= 0.1f;
+				NoneImg.color = cb2;
 			}
 			if (!(NameText.color.a <= 0))
 			{
-				float ca = NameText.color.a - 0.1f;
 				var cb = NameText.color;
-				Color cc;
-				cb.a = ca;
-				NameText.color = cc = cb;
+				cb.a -= 0.1f;
+				NameText.color = cb;
 			}
 			if (!(DescriptionText.color.a <= 0))
 			{
-				float ca = DescriptionText.color.a - 0.1f;
 				var cb = DescriptionText.color;
-				Color cc;
-				cb.a = ca;
-				DescriptionText.color = cc = cb;
+				cb.a -= 0.1f;
+				DescriptionText.color = cb;
 			}
 			if (!(DescriptionText.color.a > 0.01f))
 				if (!(MainImg.color.a > 0.01f))
@@ -131,82 +120,61 @@ public class GamePlayPanel : MonoBehaviour
 			// overlay; an open case restores white.
 			if (!ActivePlay)
 			{
-				float ca = 0.7f;
 				var cb = MainImg.color;
-				Color cc;
-				cb.r = ca;
-				MainImg.color = cc = cb;
-				int ca1 = 0;
+				cb.r = 0.7f;
+				MainImg.color = cb;
 				var cb1 = MainImg.color;
-				Color cc1;
-				cb1.g = ca1;
-				MainImg.color = cc1 = cb1;
-				int ca2 = 0;
+				cb1.g = 0;
+				MainImg.color = cb1;
 				var cb2 = MainImg.color;
-				Color cc2;
-				cb2.b = ca2;
-				MainImg.color = cc2 = cb2;
+				cb2.b = 0;
+				MainImg.color = cb2;
 				if (!(NoneImg.color.a >= 1))
 				{
-					float ca3 = NoneImg.color.a + 0.1f;
 					var cb3 = NoneImg.color;
-					Color cc3;
-					cb3.a = ca3;
-					NoneImg.color = cc3 = cb3;
+					cb3.a += 0.1f;
+					NoneImg.color = cb3;
 				}
 			}
 			else
 			{
-				int ca = 1;
 				var cb = MainImg.color;
-				Color cc;
-				cb.r = ca;
-				MainImg.color = cc = cb;
-				int ca1 = 1;
+				cb.r = 1;
+				MainImg.color = cb;
 				var cb1 = MainImg.color;
-				Color cc1;
-				cb1.g = ca1;
-				MainImg.color = cc1 = cb1;
-				int ca2 = 1;
+				cb1.g = 1;
+				MainImg.color = cb1;
 				var cb2 = MainImg.color;
-				Color cc2;
-				cb2.b = ca2;
-				MainImg.color = cc2 = cb2;
+				cb2.b = 1;
+				MainImg.color = cb2;
 			}
 			if (!(MainImg.color.a >= 1))
 			{
-				float ca2 = MainImg.color.a + 0.1f;
 				var cb2 = MainImg.color;
-				Color cc2;
-				cb2.a = ca2;
-				MainImg.color = cc2 = cb2;
+				cb2.a += 0.1f;
+				MainImg.color = cb2;
 			}
 			if (!(NameText.color.a >= 1))
 			{
-				float ca = NameText.color.a + 0.1f;
 				var cb = NameText.color;
-				Color cc;
-				cb.a = ca;
-				NameText.color = cc = cb;
+				cb.a += 0.1f;
+				NameText.color = cb;
 			}
 			if (!(DescriptionText.color.a >= 1))
 			{
-				float ca = DescriptionText.color.a + 0.1f;
 				var cb = DescriptionText.color;
-				Color cc;
-				cb.a = ca;
-				DescriptionText.color = cc = cb;
+				cb.a += 0.1f;
+				DescriptionText.color = cb;
 			}
 		}
 	}
 
 	public void NextCase()
 	{
-		bool a = true;
 		ReImage = false;
 		MainImg.sprite = reSprite;
 		NameText.text = reName;
-		if (ActivePlay == a)
+		if (ActivePlay)
 			DescriptionText.text = reDes;
 		else
 			DescriptionText.text = StrNo;
@@ -217,10 +185,9 @@ public class GamePlayPanel : MonoBehaviour
 	/// </summary>
 	public void ClickCase(Vector2 PointChange, Sprite SpriteCase, int StringName,  string StringDes, bool ActiveCase)
 	{
-		bool a = true;
 		// The click sound is skipped until the panel's first enable finishes, so the automatic
 		// first click stays silent.
-		if (fs == a)
+		if (fs)
 			GetComponent<AudioSource>().Play();
 		ReImage = true;
 		reSprite = SpriteCase;

@@ -26,23 +26,14 @@ public class EyeInterface : MonoBehaviour
     {
         // Open-eye rest pose: top lid at y 180, bottom lid at y -180, and the top line height at
         // 1. Midscr is the lid height a closed eye grows to.
-        int a;
-        a = 180;
-        Vector2 b;
-        b = RecUpQw.anchoredPosition;
-        int g;
-        g = -180;
-        Vector2 i;
-        i = RecDownQw.anchoredPosition;
-        int q;
-        q = 1;
-        Vector2 r;
-        r = LineEyeUp.sizeDelta;
-        b.y = a;
+        Vector2 b = RecUpQw.anchoredPosition;
+        Vector2 i = RecDownQw.anchoredPosition;
+        Vector2 r = LineEyeUp.sizeDelta;
+        b.y = 180;
         RecUpQw.anchoredPosition = b;
-        i.y = g;
+        i.y = -180;
         RecDownQw.anchoredPosition = i;
-        r.y = q;
+        r.y = 1;
         LineEyeUp.sizeDelta = r;
         Midscr = 800f;
     }
@@ -50,13 +41,11 @@ public class EyeInterface : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool jc;
-        jc = true;
         // Blink and death are exclusive. While the player is dead only the slow closing branch
         // below runs and the blink input is ignored.
         if (!GlobalInterface.Dead)
         {
-            if (GlobalInterfaceC.PlayerAnim == jc && !GlobalInterfaceC.PlayerRunTimeAnim)
+            if (GlobalInterfaceC.PlayerAnim && !GlobalInterfaceC.PlayerRunTimeAnim)
             {
                 // Each step moves 1/2.5 of the remaining distance, so the motion eases in and
                 // never quite reaches 0. For example 180 becomes 108, then 64.8.
@@ -122,7 +111,7 @@ public class EyeInterface : MonoBehaviour
             }
             // Reopening uses steps of 1/4 of the remaining distance, which is slower than closing
             // at 1/2.5.
-            if (!GlobalInterfaceC.PlayerAnim || GlobalInterfaceC.PlayerRunTimeAnim == jc)
+            if (!GlobalInterfaceC.PlayerAnim || GlobalInterfaceC.PlayerRunTimeAnim)
             {
                 Morg = false;
                 if (!(RecUpQw.anchoredPosition.y >= 180))
@@ -175,7 +164,7 @@ public class EyeInterface : MonoBehaviour
                 LineEyeDown.sizeDelta = bl;
             }
         }
-        if (GlobalInterface.Dead == jc)
+        if (GlobalInterface.Dead)
         {
             // This counts frames, not seconds, so the delay of 100 frames depends on the frame
             // rate.

@@ -11,10 +11,9 @@ public class HelpProjectPanel : MonoBehaviour {
 	/// </summary>
 	public void Start () {
 		Rec = GetComponent<RectTransform>();
-		Vector2 there = Rec.sizeDelta;
-		float teure;
-		there.y = teure = 0;
-		Rec.sizeDelta = there;
+		Vector2 size = Rec.sizeDelta;
+		size.y = 0;
+		Rec.sizeDelta = size;
 	}
 
 	/// <summary>
@@ -23,32 +22,25 @@ public class HelpProjectPanel : MonoBehaviour {
 	/// </summary>
 	public void FixedUpdate ()
 	{
-		bool bz = true;
-		if (Action == bz)
+		if (Action)
 			if (!(Rec.sizeDelta.y >= 80))
 			{
-				float fe3 = Rec.sizeDelta.y + (80 - Rec.sizeDelta.y) / 3;
-				Vector2 ge3 = Rec.sizeDelta;
-				Vector2 he3;
-				ge3.y = fe3;
-				Rec.sizeDelta = he3 = ge3;
+				Vector2 size = Rec.sizeDelta;
+				size.y = size.y + (80 - size.y) / 3;
+				Rec.sizeDelta = size;
 			}
 		if (!Action)
 			if (Rec.sizeDelta.y != 0)
 			{
 				if (!(Rec.sizeDelta.y >= 0.15f))
 				{
-					int i = 0;
-					Vector2 i1 = Rec.sizeDelta;
-					Vector2 i2;
-					i1.y = i = 0;
-					Rec.sizeDelta = i2 = i1;
+					Vector2 closed = Rec.sizeDelta;
+					closed.y = 0;
+					Rec.sizeDelta = closed;
 				}
-				float tre3 = Rec.sizeDelta.y - Rec.sizeDelta.y / 3;
-				Vector2 qwe3 = Rec.sizeDelta;
-				Vector2 qwe4;
-				qwe3.y = tre3;
-				Rec.sizeDelta = qwe4 = qwe3;
+				Vector2 size = Rec.sizeDelta;
+				size.y = size.y - size.y / 3;
+				Rec.sizeDelta = size;
 			}
 	}
 

@@ -54,43 +54,36 @@ public class LoadingGame : MonoBehaviour
 	// Update is called once per frame
 	public void Update()
 	{
-		bool bx = true;
 		if (!ContLe)
 			if (!(ImgContUI.color.a <= 0))
 			{
-				float v = ImgContUI.color.a - 0.05f;
-				var cx = ImgContUI.color;
-				Color cz;
-				cx.a = v;
-				ImgContUI.color = cz = cx;
+				var color = ImgContUI.color;
+				color.a = color.a - 0.05f;
+				ImgContUI.color = color;
 			}
 
-		if (ContLe == bx)
+		if (ContLe)
 			_time++;
 
 		// After ten frames of ready state the prompt pulses: alpha rises by 0.01 to above 1, then
 		// falls by 0.005 to below 0.5, and repeats.
-		if (ContLe == bx && _time > 10)
+		if (ContLe && _time > 10)
 		{
-			if (LoadKlick == bx)
+			if (LoadKlick)
 			{
 				if (!q)
 				{
-					float v = ImgContUI.color.a + 0.01f;
-					var cx = ImgContUI.color;
-					Color cz;
-					cx.a = v;
-					ImgContUI.color = cz = cx;
+					var color = ImgContUI.color;
+					color.a = color.a + 0.01f;
+					ImgContUI.color = color;
 					if (!(ImgContUI.color.a <= 1))
 						q = true;
 				}
-				if (q == bx)
+				if (q)
 				{
-					float x = ImgContUI.color.a - 0.005f;
-					var cn = ImgContUI.color;
-					Color co;
-					cn.a = x;
-					ImgContUI.color = co = cn;
+					var color = ImgContUI.color;
+					color.a = color.a - 0.005f;
+					ImgContUI.color = color;
 					if (!(ImgContUI.color.a >= 0.5f))
 						q = false;
 				}
@@ -116,7 +109,7 @@ public class LoadingGame : MonoBehaviour
 					}
 
 		// Activation waits for LevelEnd, the screen alpha above 1 and a negative listener volume.
-		if (LevelEnd == bx)
+		if (LevelEnd)
 			if (!(ImgScreen.color.a <= 1))
 				if (!(AudioListener.volume >= 0))
 					Loading.allowSceneActivation = true;

@@ -32,14 +32,12 @@ public class InterfaceInventary : MonoBehaviour
     
     public virtual void FixedUpdate()
     {
-        bool eg;
-        eg = true;
         // End blocks reopening until the close animation has finished completely.
-        if (GlobalInterface.InterfaceInventary == eg && !End)
+        if (GlobalInterface.InterfaceInventary && !End)
         {
             // EndFinish is true only after a full close, and at the start, so the open sound plays
             // once per opening.
-            if (EndFinish == eg)
+            if (EndFinish)
             {
                 Aud.PlayOneShot(OpenSound, Aud.volume + 0.5f);
             }
@@ -61,12 +59,9 @@ public class InterfaceInventary : MonoBehaviour
             }
             if (!(ImgMain.color.a >= 1))
             {
-                float a;
-                a = ImgMain.color.a + 0.1f;
-                Color b;
-                b = ImgMain.color;
-                b.a = a;
-                ImgMain.color = b;
+                Color mainColor = ImgMain.color;
+                mainColor.a = mainColor.a + 0.1f;
+                ImgMain.color = mainColor;
             }
             // The panel opens in stages that must stay in order. TimeInt 1 starts the line once
             // the main image is visible, and TimeInt 2 starts the items once the line alpha
@@ -89,12 +84,9 @@ public class InterfaceInventary : MonoBehaviour
                 }
                 if (!(ImgLine.color.a >= 1))
                 {
-                    float g;
-                    g = ImgLine.color.a + 0.1f;
-                    Color q;
-                    q = ImgLine.color;
-                    q.a = g;
-                    ImgLine.color = q;
+                    Color lineColor = ImgLine.color;
+                    lineColor.a = lineColor.a + 0.1f;
+                    ImgLine.color = lineColor;
                 }
             }
             if (!(ImgLine.color.a < 0.25f) && TimeInt == 1)
@@ -120,12 +112,9 @@ public class InterfaceInventary : MonoBehaviour
                         }
                         if (!(ImgItems[i].color.a >= 1))
                         {
-                            float r;
-                            r = ImgItems[i].color.a + 0.1f;
-                            Color t;
-                            t = ImgItems[i].color;
-                            t.a = r;
-                            ImgItems[i].color = t;
+                            Color itemColor = ImgItems[i].color;
+                            itemColor.a = itemColor.a + 0.1f;
+                            ImgItems[i].color = itemColor;
                         }
                         if (ItemInt == i)
                         {
@@ -148,27 +137,21 @@ public class InterfaceInventary : MonoBehaviour
             }
             End = true;
         }
-        if (End == eg && !EndFinish)
+        if (End && !EndFinish)
         {
             // Resetting TimeInt here makes any later open restart from the first stage.
             TimeInt = 0;
             if (!(ImgMain.color.a <= 0))
             {
-                float x;
-                x = ImgMain.color.a - 0.25f;
-                Color y;
-                y = ImgMain.color;
-                y.a = x;
-                ImgMain.color = y;
+                Color mainColor = ImgMain.color;
+                mainColor.a = mainColor.a - 0.25f;
+                ImgMain.color = mainColor;
             }
             if (!(ImgLine.color.a <= 0))
             {
-                float z;
-                z = ImgLine.color.a - 0.1f;
-                Color @as;
-                @as = ImgLine.color;
-                @as.a = z;
-                ImgLine.color = @as;
+                Color lineColor = ImgLine.color;
+                lineColor.a = lineColor.a - 0.1f;
+                ImgLine.color = lineColor;
             }
             if (!(ImgLine.fillAmount >= 1))
             {
@@ -188,12 +171,9 @@ public class InterfaceInventary : MonoBehaviour
                 {
                     if (!(ImgItems[i].color.a <= 0))
                     {
-                        float au;
-                        au = ImgItems[i].color.a - 0.15f;
-                        Color ba;
-                        ba = ImgItems[i].color;
-                        ba.a = au;
-                        ImgItems[i].color = ba;
+                        Color itemColor = ImgItems[i].color;
+                        itemColor.a = itemColor.a - 0.15f;
+                        ImgItems[i].color = itemColor;
                     }
                     if (ItemInt - 1 == i)
                     {

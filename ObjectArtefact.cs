@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Xml;
 using System.IO;
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ObjectArtefact : MonoBehaviour
@@ -10,24 +9,24 @@ public class ObjectArtefact : MonoBehaviour
   public string NameArtefact;
   public Texture _Texture;
   
-  public virtual new void Start()
+  public virtual void Start()
   {
     // Creates an empty Artefacts root on first run so the Load below and the one in Take always
     // find a file; Data/Save must already exist.
-    if (!File.Exists(RuntimeServices.op_Addition(string.Empty, "Data/Save/Artefacts.sav")))
+    if (!File.Exists("Data/Save/Artefacts.sav"))
     {
-      StreamWriter temp0 = new StreamWriter("Data/Save/Artefacts.sav");
-      temp0.Write("<Artefacts></Artefacts>");
-      temp0.Close();
+      StreamWriter writer = new StreamWriter("Data/Save/Artefacts.sav");
+      writer.Write("<Artefacts></Artefacts>");
+      writer.Close();
     }
-    if (File.Exists(RuntimeServices.op_Addition(string.Empty, "Data/Save/Artefacts.sav")))
+    if (File.Exists("Data/Save/Artefacts.sav"))
     {
       XmlDocument doc = new XmlDocument();
       doc.XmlResolver = null;
       doc.Load("Data/Save/Artefacts.sav");
       // An artefact counts as collected only when a child element named after NameArtefact has
       // Exists="1"; a missing Exists attribute on a present node throws here.
-      if (!RuntimeServices.EqualityOperator(doc.SelectNodes(RuntimeServices.op_Addition("/Artefacts/", this.NameArtefact))[0], null) && doc.SelectNodes(RuntimeServices.op_Addition("/Artefacts/", this.NameArtefact))[0].Attributes["Exists"].Value == "1")
+      if (doc.SelectNodes("/Artefacts/" + this.NameArtefact)[0] != null && doc.SelectNodes("/Artefacts/" + this.NameArtefact)[0].Attributes["Exists"].Value == "1")
       {
         // Destroy runs at end of frame, so the texture assignment below still executes on this
         // object.
@@ -41,7 +40,7 @@ public class ObjectArtefact : MonoBehaviour
   /// Records this artefact as collected, then removes it; a second call for the same name appends a
   /// duplicate element, which Start still reads through its first match.
   /// </summary>
-  public virtual new void Take()
+  public virtual void Take()
   {
     XmlDocument doc = new XmlDocument();
     XmlNode root = null;
@@ -52,7 +51,7 @@ public class ObjectArtefact : MonoBehaviour
     root = doc.SelectSingleNode("Artefacts");
     // NameArtefact is used as an XML element name, so it must be a valid XML name or CreateElement
     // throws.
-    node = doc.CreateElement(RuntimeServices.op_Addition(string.Empty, this.NameArtefact));
+    node = doc.CreateElement(this.NameArtefact);
     att = doc.CreateAttribute("Exists");
     att.Value = "1";
     node.Attributes.Append(att);
@@ -65,7 +64,7 @@ public class ObjectArtefact : MonoBehaviour
     UnityEngine.Object.Destroy(this.gameObject);
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -10,17 +10,17 @@ public class ObjectTooling : MonoBehaviour
   public RuntimeAnimatorController _Animtor;
   private PlayerTool ScrTool;
   
-  public virtual new void Start()
+  public virtual void Start()
   {
     // Needs an object tagged GameController with a direct child named PlayerTool, or Start throws.
-    this.ScrTool = (PlayerTool) GameObject.FindWithTag("GameController").gameObject.transform.Find("PlayerTool").GetComponent<PlayerTool>();
+    this.ScrTool = GameObject.FindWithTag("GameController").gameObject.transform.Find("PlayerTool").GetComponent<PlayerTool>();
   }
   
   /// <summary>
   /// The collider is turned off before handing over so the held tool does not collide with the
   /// player.
   /// </summary>
-  public virtual new void Take()
+  public virtual void Take()
   {
     if (this.GetComponent<BoxCollider>() != null)
     {
@@ -34,7 +34,7 @@ public class ObjectTooling : MonoBehaviour
     this.ScrTool.AxisTool = this.AxisTool;
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -6,14 +6,14 @@ public class ObjectTransformObject : MonoBehaviour
 {
   public Transform ObjectTransform;
   
-  public virtual new void Update()
+  public virtual void Update()
   {
     // Follows position only; rotation is left alone. ObjectTransform must be assigned or this
     // throws every frame.
     this.transform.position = this.ObjectTransform.position;
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -17,7 +17,7 @@ public class ObjectViewPlayer : MonoBehaviour
     this.DistancePlayer = 2.5f;
   }
   
-  public virtual new void Start()
+  public virtual void Start()
   {
     // Requires an object tagged Player at start.
     this.Player = GameObject.FindWithTag("Player").transform;
@@ -28,32 +28,31 @@ public class ObjectViewPlayer : MonoBehaviour
   /// object, the player is closer than DistancePlayer and the component is active; nothing here
   /// resets it afterwards.
   /// </summary>
-  public virtual new void Update()
+  public virtual void Update()
   {
-    bool yes = true;
-    if (this.ActiveComponent == yes && !(UnityEngine.Vector3.Distance(this.Player.position, this.transform.position) >= this.DistancePlayer) && this.Active == yes)
+    if (this.ActiveComponent && !(UnityEngine.Vector3.Distance(this.Player.position, this.transform.position) >= this.DistancePlayer) && this.Active)
     {
       GlobalInterface.CameraViewInt = 2;
       GlobalInterface.CameraViewField = this.Field;
     }
   }
   
-  public virtual new void OnMouseEnter()
+  public virtual void OnMouseEnter()
   {
     this.Active = true;
   }
   
-  public virtual new void OnMouseExit()
+  public virtual void OnMouseExit()
   {
     this.Active = false;
   }
   
-  public virtual new void ComponentActive(bool Bool)
+  public virtual void ComponentActive(bool Bool)
   {
     this.ActiveComponent = Bool;
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -67,8 +67,7 @@ public class LonaceFirstMeet : MonoBehaviour
 
     public virtual void Update()
     {
-        bool z = true;
-        if (Turn == z)
+        if (Turn)
         {
             Quaternion rot = Quaternion.Euler(0, TurnXupd, 0);
             // Fixed-fraction lerp each frame: with TurnSpeed 0.08 about 8% of the remaining angle
@@ -80,7 +79,7 @@ public class LonaceFirstMeet : MonoBehaviour
         // Horizontal distance only, so height differences between the waypoint and the NavMesh
         // surface do not keep the arrival check from passing.
         this.distP = Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), new Vector3(PointWalk.x, 0, PointWalk.z));
-        if (ActivePatrol == z)
+        if (ActivePatrol)
         {
             EndState = false;
             // Ramps agent speed back toward 1.5 after EndPatrol set it to 0, so walking resumes
@@ -90,7 +89,7 @@ public class LonaceFirstMeet : MonoBehaviour
             if (agent.remainingDistance > agent.stoppingDistance)
             {
                 Move(agent.desiredVelocity);
-                Anim.SetBool("Walk", z);
+                Anim.SetBool("Walk", true);
             }
             // Needs both the agent's remaining distance and the flat distance below
             // stoppingDistance, because remainingDistance can read small before a path is
@@ -99,7 +98,7 @@ public class LonaceFirstMeet : MonoBehaviour
         }
         // While not patrolling, keeps an enabled agent from drifting toward an old destination.
         // The enabled check matters because step 55 disables the agent.
-        if (ActivePatrol == false & agent.enabled == z) agent.SetDestination(transform.position);
+        if (ActivePatrol == false & agent.enabled) agent.SetDestination(transform.position);
 
 
         // Each arrival check sets a new NumStoryl inside FirstMeetInPlayer, so one frame advances

@@ -22,10 +22,9 @@ public AppId_t appID;
 
 public virtual void Save (){ 
 			
-	bool SteamAwake = true;		
 						
 	// The Steam ID fields are only filled while SteamOff.SteamActive is true.
-	if (SteamOff.SteamActive ==SteamAwake){
+	if (SteamOff.SteamActive){
              appID=SteamUtils.GetAppID();
 			m_GameID = new CGameID(SteamUtils.GetAppID());
 	}
@@ -42,7 +41,7 @@ public virtual void Save (){
 		XmlAttribute att=null;
 
 			
-			if(Artefact==SteamAwake)
+			if(Artefact)
 			{
 				int value=0;
 				if (doc.SelectNodes("/prgs/Artefacts")[0]==null)
@@ -67,7 +66,7 @@ public virtual void Save (){
 					value++;
 					ThePrelude_Progress.ProgressFull+=4;
 					// The achievement fires only on the step from 7 to 8.
-					if (value==8 && SteamOff.SteamActive ==SteamAwake)
+					if (value==8 && SteamOff.SteamActive)
 					{
 						SteamUserStats.SetAchievement("ACHIEVEMENT_ALL_ARTEFACTS");
 						SteamUserStats.StoreStats();
@@ -114,13 +113,13 @@ public virtual void Save (){
 		
 
 		// The element's presence is the flag, so the bonus counts once.
-		if(Bonus==SteamAwake && doc.SelectSingleNode ("/prgs/Bonus")==null)
+		if(Bonus && doc.SelectSingleNode ("/prgs/Bonus")==null)
 		{
 			
 			node=doc.CreateElement("Bonus");
 			root.AppendChild(node);
 			ThePrelude_Progress.ProgressFull+=2;
-			if (SteamOff.SteamActive ==SteamAwake)
+			if (SteamOff.SteamActive)
 			{
 				SteamUserStats.SetAchievement("ACHIEVEMENT_BONUSWIN");
 				SteamUserStats.StoreStats();
@@ -131,7 +130,7 @@ public virtual void Save (){
 		 if ((NameAddoneQuest!=string.Empty) && doc.SelectSingleNode("/prgs/"+NameAddoneQuest)==null)
 		{
 			
-			node=doc.CreateElement(string.Empty+NameAddoneQuest);
+			node=doc.CreateElement(NameAddoneQuest);
 			root.AppendChild(node);
 			ThePrelude_Progress.ProgressFull+=4;
 			
@@ -144,7 +143,7 @@ public virtual void Save (){
 	
 		
    // Checked after saving; only an exact 100 unlocks it.
-   if (ThePrelude_Progress.ProgressFull==100 &&SteamOff.SteamActive ==SteamAwake)
+   if (ThePrelude_Progress.ProgressFull==100 &&SteamOff.SteamActive)
 	{
 		SteamUserStats.SetAchievement ("ACHIEVEMENT_100");
 		SteamUserStats.StoreStats();

@@ -32,8 +32,7 @@ public class PlayerTool : UnityEngine.MonoBehaviour
 		{
 			// PositionTool is in head axes: x right, y up, z forward.
 			transform.position = UnityEngine.Vector3.Lerp(transform.position, this.PlayerHead.position + this.PlayerHead.forward * PositionTool.z + this.PlayerHead.right * PositionTool.x + this.PlayerHead.up * PositionTool.y, 0.4f);
-			UnityEngine.Quaternion angle = UnityEngine.Quaternion.identity;
-			angle = this.PlayerHead.rotation;
+			UnityEngine.Quaternion angle = this.PlayerHead.rotation;
 			transform.rotation = UnityEngine.Quaternion.Lerp(transform.rotation, angle, 0.1f);
 			// The held object eases to the local offset AxisTool (15% per step) and to the Euler
 			// angles RotationTool.

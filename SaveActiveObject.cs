@@ -16,20 +16,19 @@ public class SaveActiveObject : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Load(System.Xml.XmlDocument MapDocument, int x)
 	{
-		System.Xml.XmlNode obj = null;
-		obj = MapDocument.SelectNodes("/World/ActiveObject" + x)[0];
+		System.Xml.XmlNode objectsNode = MapDocument.SelectNodes("/World/ActiveObject" + x)[0];
 		i = 0;
 		while (i < _Objects.Length)
 		{
 			if (_Objects[i] != null)
 			{
-				if (obj.Attributes["Object" + i] != null)
+				if (objectsNode.Attributes["Object" + i] != null)
 				{
-					if (obj.Attributes["Object" + i].Value == "0")
+					if (objectsNode.Attributes["Object" + i].Value == "0")
 					{
 						_Objects[i].SetActive(false);
 					}
-					if (obj.Attributes["Object" + i].Value == "1")
+					if (objectsNode.Attributes["Object" + i].Value == "1")
 					{
 						_Objects[i].SetActive(true);
 					}

@@ -18,24 +18,24 @@ public class SaveAnimators : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Load(System.Xml.XmlDocument MapDocument, int x)
 	{
-		System.Xml.XmlNode no = null;
+		System.Xml.XmlNode animNode = null;
 		i = 0;
 		while (i < _Animator.Length)
 		{
-			no = MapDocument.SelectNodes("/World/Animator" + x + "/Anim" + i)[0];
-			if (_Animator[i] != null && no != null)
+			animNode = MapDocument.SelectNodes("/World/Animator" + x + "/Anim" + i)[0];
+			if (_Animator[i] != null && animNode != null)
 			{
-				_Animator[i].Play(int.Parse(no.Attributes["NameStatePlay"].Value), -1, float.Parse(no.Attributes["Time"].Value));
+				_Animator[i].Play(int.Parse(animNode.Attributes["NameStatePlay"].Value), -1, float.Parse(animNode.Attributes["Time"].Value));
 				t = 0;
 				// Bools are matched by index t; the saved parameter name isn't read, so parameter
 				// order must stay the same between save and load.
 				while (t < _Animator[i].parameters.Length)
 				{
-					if (no.Attributes["ParameterBool" + t].Value == "1")
+					if (animNode.Attributes["ParameterBool" + t].Value == "1")
 					{
 						_Animator[i].SetBool(_Animator[i].parameters[t].name, true);
 					}
-					if (no.Attributes["ParameterBool" + t].Value == "0")
+					if (animNode.Attributes["ParameterBool" + t].Value == "0")
 					{
 						_Animator[i].SetBool(_Animator[i].parameters[t].name, false);
 					}

@@ -32,14 +32,13 @@ public class SaveEvents : UnityEngine.MonoBehaviour
 			BoolEvent = new bool[_event.Length];
 			NewBl = true;
 		}
-		System.Xml.XmlNode dt = null;
-		dt = MapDocument.SelectNodes("/World/Event" + x)[0];
+		System.Xml.XmlNode eventNode = MapDocument.SelectNodes("/World/Event" + x)[0];
 		i = 0;
 		while (i < _event.Length)
 		{
 			// Each flagged event is replayed and stays flagged for the next save; one the save
 			// lacks is skipped.
-			if (dt.Attributes["Active" + i] != null && dt.Attributes["Active" + i].Value == "1")
+			if (eventNode.Attributes["Active" + i] != null && eventNode.Attributes["Active" + i].Value == "1")
 			{
 				_event[i].Invoke();
 				BoolEvent[i] = true;

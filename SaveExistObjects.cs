@@ -16,18 +16,17 @@ public class SaveExistObjects : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Load(System.Xml.XmlDocument MapDocument, int x)
 	{
-		System.Xml.XmlNode obj = null;
-		obj = MapDocument.SelectNodes("/World/ExistsObject" + x)[0];
-		if (obj == null)
+		System.Xml.XmlNode objectsNode = MapDocument.SelectNodes("/World/ExistsObject" + x)[0];
+		if (objectsNode == null)
 		{
 			return;
 		}
 		i = 0;
 		while (i < _Objects.Length)
 		{
-			if (_Objects[i] != null && obj.Attributes["Object" + i] != null)
+			if (_Objects[i] != null && objectsNode.Attributes["Object" + i] != null)
 			{
-				if (obj.Attributes["Object" + i].Value == "0")
+				if (objectsNode.Attributes["Object" + i].Value == "0")
 				{
 					UnityEngine.Object.Destroy(_Objects[i]);
 				}

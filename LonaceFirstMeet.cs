@@ -184,12 +184,12 @@ public class LonaceFirstMeet : MonoBehaviour
     public virtual void FirstMeetInPlayer(int Numbr)
     {
         float RTSt = 47.377F;
-        float xxx = 240.924F;
-        float ddd = 166.370F;
-        float fff = 137.970F;
-        float vvv = 319.836F;
-        float fff1 = 66.644F;
-        float vvv1 = 135.513F;
+        float yawStep7 = 240.924F;
+        float yawStep22 = 166.370F;
+        float yawSteps24And28 = 137.970F;
+        float yawStep51 = 319.836F;
+        float yawStep81 = 66.644F;
+        float yawStep55 = 135.513F;
 
         if (Numbr == 0) { ActivePatrol = true; Anim.SetBool("TurnMeet", false); PointWalk = new Vector3(30.327F, 18.2F, 16.929F); NumStoryl = 1; }
         if (Numbr == 1) { SeePlayer.Invoke(); SeeMain.Invoke(); NumStoryl = 2; }
@@ -199,37 +199,37 @@ public class LonaceFirstMeet : MonoBehaviour
         if (Numbr == 4) { PointWalk = new Vector3(47.14200F, 18.21414F, 13.01700F); NumStoryl = 4; }
         if (Numbr == 5) { WalkAboutTree.Invoke(); EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(RTSt)); NumStoryl = -1; }
         if (Numbr == 6) { ActivePatrol = true; Anim.SetBool("Walk", true); PointWalk = new Vector3(47.53500F, 18.20179F, 45.03100F); NumStoryl = 5; }
-        if (Numbr == 7) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(xxx)); Anim.SetBool("End", true); NumStoryl = 6; }
+        if (Numbr == 7) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(yawStep7)); Anim.SetBool("End", true); NumStoryl = 6; }
         if (Numbr == 8) { Anim.runtimeAnimatorController = AnimatorStady2; NumStoryl = -1; GetComponent<FunctionEvents>().CallEvent(1); }
 
 
         if (Numbr == 20) NumStoryl = 20;
         if (Numbr == 21) { NumStoryl = 21; ActivePatrol = true; PointWalk = new Vector3(45.926830F, 18.209250F, 44.746830F); }
-        if (Numbr == 22) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(ddd)); NumStoryl = -1; }
+        if (Numbr == 22) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(yawStep22)); NumStoryl = -1; }
 
         if (Numbr == 23) { ActivePatrol = true; Anim.SetBool("Walk", true); PointWalk = new Vector3(2.14F, 18.20179F, 42.07F); NumStoryl = 22; }
-        if (Numbr == 24) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(fff)); NumStoryl = -1; }
+        if (Numbr == 24) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(yawSteps24And28)); NumStoryl = -1; }
 
         if (Numbr == 25) { ActivePatrol = true; Anim.SetBool("Walk", true); PointWalk = new Vector3(12.926F, 18.397F, 35.479F); NumStoryl = 23; }
         if (Numbr == 26) { Anim.SetBool("Take", true); EndPatrol(); NumStoryl = -1; }
 
         if (Numbr == 27) { ActivePatrol = true; PointWalk = new Vector3(2.14F, 18.20179F, 42.07F); NumStoryl = 24; }
-        if (Numbr == 28) { EndPatrol(); Anim.SetBool("Walk", false); Anim.SetBool("End", true); TurnX((int)(fff)); NumStoryl = 25; }
+        if (Numbr == 28) { EndPatrol(); Anim.SetBool("Walk", false); Anim.SetBool("End", true); TurnX((int)(yawSteps24And28)); NumStoryl = 25; }
 
         if (Numbr == 29) { Anim.runtimeAnimatorController = AnimatorStady3; NumStoryl = -1; }
         if (Numbr == 30) GetComponent<FunctionEvents>().CallEvent(1);
 
         if (Numbr == 50) { ActivePatrol = true; Anim.SetBool("Walk", true); PointWalk = new Vector3(1.26074F, 18.00897F, 42.33899F); NumStoryl = 50; }
-        if (Numbr == 51) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(vvv)); NumStoryl = -1; }
+        if (Numbr == 51) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(yawStep51)); NumStoryl = -1; }
         if (Numbr == 52) Anim.SetBool("Stay", true);
 
         if (Numbr == 80) { ActivePatrol = true; Anim.SetBool("Walk", true); PointWalk = new Vector3(0.59500F, 18.03288F, 38.42500F); NumStoryl = 80; }
-        if (Numbr == 81) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(fff1)); NumStoryl = -1; }
+        if (Numbr == 81) { EndPatrol(); Anim.SetBool("Walk", false); TurnX((int)(yawStep81)); NumStoryl = -1; }
 
         if (Numbr == 54) { ActivePatrol = true; Anim.SetBool("Walk", true); PointWalk = new Vector3(3.5380F, 18.20179F, 27.5380F); NumStoryl = 51; }
         // The agent is disabled so the jump animation can move the body; step 56 re-enables it and
         // restores the update flags.
-        if (Numbr == 55) { EndPatrol(); Anim.SetBool("Jump", true); TurnX((int)(vvv1)); agent.enabled = false; TurnX((int)(vvv1)); NumStoryl = -1; }
+        if (Numbr == 55) { EndPatrol(); Anim.SetBool("Jump", true); TurnX((int)(yawStep55)); agent.enabled = false; TurnX((int)(yawStep55)); NumStoryl = -1; }
         if (Numbr == 56) { ActivePatrol = true; agent.updatePosition = true; agent.updateRotation = false; agent.enabled = true; Anim.SetBool("Walk", true); Anim.SetBool("Jump", false); PointWalk = new Vector3(0, 16.52905F, 3.98F); }
     }
 }

@@ -17,8 +17,8 @@ public class MainIntArtefacts : MonoBehaviour
 	public AudioSource ExistsAudioSource;
 	private int i;
 	private int iLast;
-	private int xx;
-	private int yy;
+	private int caseX;
+	private int caseY;
 	private float speedTurn;
 	private int AtfcMe;
 
@@ -35,8 +35,8 @@ public class MainIntArtefacts : MonoBehaviour
 		// Builds at most eight cases in a two-row grid, four per row; x runs -150, -50, 50, 150
 		// and then wraps to the row at y -48.
 		iLast = 8;
-		yy = 48;
-		xx = -150;
+		caseY = 48;
+		caseX = -150;
 		i = 0;
 		for(i = 0; i < iLast; i++)
 		{
@@ -45,15 +45,15 @@ public class MainIntArtefacts : MonoBehaviour
 				GameObject Cs = Instantiate(CasePrefab);
 				Cs.transform.SetParent(FrameTransform);
 				Cs.transform.localScale = new Vector3(1, 1, 1);
-				Cs.GetComponent<RectTransform>().anchoredPosition = new Vector2(xx, yy);
+				Cs.GetComponent<RectTransform>().anchoredPosition = new Vector2(caseX, caseY);
 				Cs.GetComponent<CaseArtefact>().NumArtefact = i;
 				Cs.GetComponent<CaseArtefact>().ScrMain = this;
 				Cs.GetComponent<CaseArtefact>().LoadStart();
-				xx = xx + 100; 
-				if(xx > 150)
+				caseX = caseX + 100; 
+				if(caseX > 150)
 				{
-					yy = -48;
-					xx = -150;
+					caseY = -48;
+					caseX = -150;
 				}
 			}
 		}

@@ -9,9 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Xml;
 using System.IO;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript;
-using UnityScript.Lang;
 using Random = UnityEngine.Random;
 using RootMotion;
 using RootMotion.FinalIK;
@@ -54,7 +52,7 @@ public class SaveThePastDolirraLonace : MonoBehaviour
         xmlDoc.Load("Data/Save/ThePastDolirraLonace.sav");
         // SelectNodes returns an empty list when there is no Progress node, so [0] gives null and
         // the whole restore is skipped.
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(xmlDoc.SelectNodes("/Quest/Progress")[0], (object)null)) {
+        if (xmlDoc.SelectNodes("/Quest/Progress")[0] != null) {
             // The agents are disabled before teleporting the characters, so the NavMeshAgent does
             // not hold them at their old positions. They are re-enabled afterwards.
             Dolirra.GetComponent<NavMeshAgent>().enabled = false;

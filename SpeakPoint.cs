@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Data for one dialogue point, editable in the Inspector.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.IO;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Text3dSpeak : MonoBehaviour
@@ -32,7 +31,7 @@ public class Text3dSpeak : MonoBehaviour
 					ObjectText = newspeak.GetComponent<Text3DAlpha>();
 					// Reads the whole language file again for every line, and TextNum is 1-based.
 					// The path is Data/Languages/<Language>/Episodes/<TextFile>.txt.
-					ObjectText.Create(Speak[NumI]._Time , File.ReadAllLines(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(("Data/Languages/"), GlobalGame.Language) , ("/Episodes/")) , TextFile) , (".txt")))[Speak[NumI].TextNum - 1]);
+					ObjectText.Create(Speak[NumI]._Time , File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Episodes/" + TextFile + ".txt")[Speak[NumI].TextNum - 1]);
 		
 					if (Speak[NumI]._Sound != null){
 						_Audio.clip = Speak[NumI]._Sound;

@@ -5,7 +5,7 @@ using System;
 [Serializable]
 public class StartGameAwake : MonoBehaviour
 {
-  public virtual new void Awake()
+  public virtual void Awake()
   {
     Application.targetFrameRate = 60;
     GlobalGame.Language = PlayerPrefs.GetString("Language", "English");
@@ -30,7 +30,7 @@ public class StartGameAwake : MonoBehaviour
     }
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -271,7 +271,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 			}
 			// Continue.sav holds only NameLevel as plain text.
 			System.IO.StreamWriter str = new System.IO.StreamWriter("Data/Save/Continue.sav");
-			str.Write(string.Empty + NameLevel);
+			str.Write(NameLevel);
 			str.Close();
 		}
 	}

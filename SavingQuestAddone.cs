@@ -66,7 +66,7 @@ public class SavingQuestAddone : UnityEngine.MonoBehaviour
 		System.Xml.XmlNode nod = null;
 		MapDocument.Load("Data/Save/Adqrt.sav");
 		mapElement = MapDocument.SelectSingleNode("AddQuest");
-		nod = MapDocument.CreateElement(string.Empty + NameQuest);
+		nod = MapDocument.CreateElement(NameQuest);
 		// Adqrt.sav gains an element on every call, even a repeated one.
 		mapElement.AppendChild(nod);
 		MapDocument.Save("Data/Save/Adqrt.sav");
@@ -76,7 +76,7 @@ public class SavingQuestAddone : UnityEngine.MonoBehaviour
 		if (MapDocument.SelectNodes("/AddQuest/" + NameQuest)[0] == null)
 		{
 			mapElement = MapDocument.SelectSingleNode("AddQuest");
-			nod = MapDocument.CreateElement(string.Empty + NameQuest);
+			nod = MapDocument.CreateElement(NameQuest);
 			mapElement.AppendChild(nod);
 		}
 		MapDocument.Save("Data/Save/Adq.sav");

@@ -53,8 +53,6 @@ public class TextDeltaSize : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        bool cv;
-        cv = true;
         if (!DestroyActive)
         {
             if (TimeStart > 0)
@@ -65,12 +63,9 @@ public class TextDeltaSize : MonoBehaviour
             }
             if (TimeStart <= 0)
             {
-                float a;
-                a = Size.y;
-                Vector2 b;
-                b = Rec.sizeDelta;
-                b.y = a;
-                Rec.sizeDelta = b;
+                Vector2 fullHeight = Rec.sizeDelta;
+                fullHeight.y = Size.y;
+                Rec.sizeDelta = fullHeight;
                 if (!(Rec.sizeDelta.x >= Size.x))
                 {
                     if (!Smooth)
@@ -78,16 +73,13 @@ public class TextDeltaSize : MonoBehaviour
                         // With a fixed Speed the width can overshoot Size.x by up to Speed.
                         Rec.sizeDelta = Rec.sizeDelta + new Vector2(Speed, 0f);
                     }
-                    if (Smooth == cv)
+                    if (Smooth)
                     {
-                        float g;
                         // Dump must not be 0. Each step covers 1/Dump of the gap, so with Dump 5 a
                         // width of 0 toward 100 goes to 20, then 36.
-                        g = Rec.sizeDelta.x + (Size.x - Rec.sizeDelta.x) / Dump;
-                        Vector2 q;
-                        q = Rec.sizeDelta;
-                        q.x = g;
-                        Rec.sizeDelta = q;
+                        Vector2 eased = Rec.sizeDelta;
+                        eased.x += (Size.x - eased.x) / Dump;
+                        Rec.sizeDelta = eased;
                     }
                 }
             }
@@ -97,26 +89,23 @@ public class TextDeltaSize : MonoBehaviour
         {
             EndSize = true;
         }
-        if (EndSize == cv)
+        if (EndSize)
         {
             if (TimeDestroy > 0)
             {
                 // TimeDestroy counts frames, not seconds.
                 TimeDestroy--;
             }
-            if (DestroyAlpha == cv && TimeDestroy == 0)
+            if (DestroyAlpha && TimeDestroy == 0)
             {
                 DestroyActive = true;
-                if (UI_Img == cv && DestroyActive == cv)
+                if (UI_Img && DestroyActive)
                 {
-                    float r;
                     // The image version shrinks its width by 1/Dump per frame and is destroyed
                     // below 0.1 width.
-                    r = Rec.sizeDelta.x - Rec.sizeDelta.x / Dump;
-                    Vector2 t;
-                    t = Rec.sizeDelta;
-                    t.x = r;
-                    Rec.sizeDelta = t;
+                    Vector2 shrunk = Rec.sizeDelta;
+                    shrunk.x -= shrunk.x / Dump;
+                    Rec.sizeDelta = shrunk;
                     if (!(Rec.sizeDelta.x >= 0.1f))
                     {
                         Destroy(gameObject);
@@ -125,24 +114,18 @@ public class TextDeltaSize : MonoBehaviour
             }
             // The text version needs a Text on the same object. Extra TextesUi fade at the same
             // rate, and the object is destroyed once its own alpha goes below 0.
-            if (UI_Text == cv && DestroyActive == cv)
+            if (UI_Text && DestroyActive)
             {
-                float x;
-                x = GetComponent<Text>().color.a - SpeedAplha;
-                Color y;
-                y = GetComponent<Text>().color;
-                y.a = x;
-                GetComponent<Text>().color = y;
+                Color color = GetComponent<Text>().color;
+                color.a -= SpeedAplha;
+                GetComponent<Text>().color = color;
                 if (TextesUi.Length > 0)
                 {
                     for (i = 0; i < TextesUi.Length; i++)
                     {
-                        float z;
-                        z = TextesUi[i].color.a - SpeedAplha;
-                        Color @as;
-                        @as = TextesUi[i].color;
-                        @as.a = z;
-                        TextesUi[i].color = @as;
+                        Color uiColor = TextesUi[i].color;
+                        uiColor.a -= SpeedAplha;
+                        TextesUi[i].color = uiColor;
                     }
                 }
                 if (!(GetComponent<Text>().color.a >= 0))
@@ -155,11 +138,9 @@ public class TextDeltaSize : MonoBehaviour
     
     public virtual void OnEnable()
     {
-        bool a;
-        a = true;
         // Start has already recorded Size, so a re-enabled element replays the grow from zero
         // width plus XDrop.
-        if (StartBool == a)
+        if (StartBool)
         {
             Rec.sizeDelta = new Vector2(0f, Size.y) + new Vector2(XDrop, 0f);
         }

@@ -21,12 +21,9 @@ public class Text3DAlpha : MonoBehaviour
         // The notice starts invisible. Using .material creates a separate material per renderer,
         // so each message fades on its own.
         rend = GetComponent<MeshRenderer>();
-        int a;
-        a = 0;
-        Color b;
-        b = rend.material.color;
-        b.a = a;
-        rend.material.color = b;
+        Color color = rend.material.color;
+        color.a = 0;
+        rend.material.color = color;
     }
     
     public virtual void Start()
@@ -44,31 +41,22 @@ public class Text3DAlpha : MonoBehaviour
             // exactly 7.5 neither branch changes the alpha.
             if (!(rend.material.color.a >= 1) && !(dist >= 7.5f))
             {
-                float a;
-                a = rend.material.color.a + 0.1f;
-                Color b;
-                b = rend.material.color;
-                b.a = a;
-                rend.material.color = b;
+                Color color = rend.material.color;
+                color.a += 0.1f;
+                rend.material.color = color;
             }
             if (!(rend.material.color.a <= 0) && !(dist <= 7.5f))
             {
-                float g;
-                g = rend.material.color.a - 0.1f;
-                Color i;
-                i = rend.material.color;
-                i.a = g;
-                rend.material.color = i;
+                Color color = rend.material.color;
+                color.a -= 0.1f;
+                rend.material.color = color;
             }
         }
         else
         {
-            float q;
-            q = rend.material.color.a - 0.1f;
-            Color r;
-            r = rend.material.color;
-            r.a = q;
-            rend.material.color = r;
+            Color color = rend.material.color;
+            color.a -= 0.1f;
+            rend.material.color = color;
             // The alpha is destroyed only after it drops below 0, one step past fully transparent.
             if (!(rend.material.color.a >= 0))
             {

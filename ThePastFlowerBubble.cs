@@ -42,20 +42,19 @@ public class ThePastFlowerBubble : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool b = true;
         // The two conditions are exact opposites, so exactly one tint branch runs per physics step
         // while active.
-        if (!(off == b)) if (Vector3.Distance(transform.position, Player.position) < 1.5F & MouseTarget != 0)
+        if (!off) if (Vector3.Distance(transform.position, Player.position) < 1.5F & MouseTarget != 0)
                 {
                     RendColor.materials[0].color = Color.Lerp(RendColor.materials[0].color, new Vector4(0.8F, 0, 0), 0.4F);
                     RendColor.materials[0].SetColor("_EmissionColor", Color.Lerp(RendColor.materials[0].GetColor("_EmissionColor"), new Vector4(0.8F, 0, 0), 0.4F));
                 }
-        if (!(off == b)) if (Vector3.Distance(transform.position, Player.position) >= 1.5F | MouseTarget == 0)
+        if (!off) if (Vector3.Distance(transform.position, Player.position) >= 1.5F | MouseTarget == 0)
                 {
                     RendColor.materials[0].color = Color.Lerp(RendColor.materials[0].color, new Vector4(1, 1, 1), 0.4F);
                     RendColor.materials[0].SetColor("_EmissionColor", Color.Lerp(RendColor.materials[0].GetColor("_EmissionColor"), new Vector4(0.2F, 0.2F, 0.2F), 0.4F));
                 }
-        if (off == b)
+        if (off)
         {
             // Slow 1% per step fade to black once the bubble is switched off.
             RendColor.materials[0].color = Color.Lerp(RendColor.materials[0].color, new Vector4(0, 0, 0), 0.01F);
@@ -66,16 +65,15 @@ public class ThePastFlowerBubble : MonoBehaviour
 
     public virtual void OnMouseDown()
     {
-        bool b = true;
         if (MouseTarget != 0)
             if (off == false)
-                if (MyAnim.GetBool("ReadyAttack") == b)
+                if (MyAnim.GetBool("ReadyAttack"))
                     if (MyAnim.GetBool("SubLand") == false)
                         if (Vector3.Distance(transform.position, Player.position) < 1.5F)
                         {
                             // The tool animation fires ShotMevent through EventsAnimation[0] at
                             // the hit frame, so the swing and the hit stay in sync.
-                            ToolAnimationObj.GetComponent<Animator>().SetBool("Attack", b);
+                            ToolAnimationObj.GetComponent<Animator>().SetBool("Attack", true);
                             MyAnim.SetBool("ReadyAttack", false);
                             ToolAnimationObj.GetComponent<ToolAnimation>().EventsAnimation[0] = ShotMevent;
                         }
@@ -83,10 +81,9 @@ public class ThePastFlowerBubble : MonoBehaviour
 
     public virtual void ShotMe()
     {
-        bool b = true;
         // A submerged bubble plays a miss sound instead of a hit sound.
         if (MyAnim.GetBool("SubLand") == false) GetComponent<AudioSource>().clip = ShotSounds[UnityEngine.Random.Range(0, ShotSounds.Length)];
-        if (MyAnim.GetBool("SubLand") == b) GetComponent<AudioSource>().clip = SoundsNot[UnityEngine.Random.Range(0, SoundsNot.Length)];
+        if (MyAnim.GetBool("SubLand")) GetComponent<AudioSource>().clip = SoundsNot[UnityEngine.Random.Range(0, SoundsNot.Length)];
         GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9F, 1.1F);
         GetComponent<AudioSource>().Play();
     }

@@ -186,7 +186,6 @@ public class ThePastFlowerStady : MonoBehaviour
     /// </summary>
     public virtual void ShotFlower(int bx)
     {
-        bool f = true;
         add = false;
         bool Test = false;
         if (bx == 0)
@@ -229,7 +228,7 @@ public class ThePastFlowerStady : MonoBehaviour
             AnimBubbleC.SetBool("Shot", true);
             AnimBubbleC.SetBool("SubLand", true);
         }
-        if (Test == f)
+        if (Test)
         {
             AudioFlower.clip = SoundCalls[UnityEngine.Random.Range(0, SoundCalls.Length)];
             AudioFlower.pitch = UnityEngine.Random.Range(0.9F, 1.1F);
@@ -244,9 +243,9 @@ public class ThePastFlowerStady : MonoBehaviour
             if (Test1 == false)
             {
                 End.Invoke();
-                AnimBubbleA.SetBool("Dead", f);
-                AnimBubbleB.SetBool("Dead", f);
-                AnimBubbleC.SetBool("Dead", f);
+                AnimBubbleA.SetBool("Dead", true);
+                AnimBubbleB.SetBool("Dead", true);
+                AnimBubbleC.SetBool("Dead", true);
                 Game = false;
 
                 AudioFlower.clip = SoundDead;

@@ -70,30 +70,24 @@ public class UI_TextDialogue : MonoBehaviour
 
 	public virtual void FixedUpdate ()
 	{
-		Color color = PanelDialogue.color;
-		float num = color.a;
-		Color color2 = IconPersonage.color;
-		float a;
+		float panelAlpha = PanelDialogue.color.a;
+		Color iconColor = IconPersonage.color;
 		// The portrait always copies the panel's alpha, so both fade together.
-		color2.a = a = num;
-		IconPersonage.color = color2;
+		iconColor.a = panelAlpha;
+		IconPersonage.color = iconColor;
 		if (!ending)
 		{
 			if (!(this.txt.color.a >= 1f))
 			{
-				float num2 = this.txt.color.a + 0.1f;
-				Color color3 = this.txt.color;
-				float a2;
-				color3.a = a2 = num2;
-				this.txt.color = color3;
+				Color textColor = this.txt.color;
+				textColor.a += 0.1f;
+				this.txt.color = textColor;
 			}
 			if (!(this.PanelDialogue.color.a >= 1f))
 			{
-				float num3 = this.PanelDialogue.color.a + 0.1f;
-				Color color4 = this.PanelDialogue.color;
-				float a3;
-				color4.a = a3 = num3;
-				this.PanelDialogue.color = color4;
+				Color panelColor = this.PanelDialogue.color;
+				panelColor.a += 0.1f;
+				this.PanelDialogue.color = panelColor;
 			}
 			if (this.tm > 0)
 			{
@@ -104,19 +98,15 @@ public class UI_TextDialogue : MonoBehaviour
 		{
 			if (!(this.txt.color.a <= 0f))
 			{
-				float num4 = this.txt.color.a - 0.1f;
-				Color color5 = this.txt.color;
-				float a4;
-				color5.a = a4 = num4;
-				this.txt.color = color5;
+				Color textColor = this.txt.color;
+				textColor.a -= 0.1f;
+				this.txt.color = textColor;
 			}
 			if (!(this.PanelDialogue.color.a <= 0f))
 			{
-				float num5 = this.PanelDialogue.color.a - 0.1f;
-				Color color6 = this.PanelDialogue.color;
-				float a5;
-				color6.a = a5 = num5;
-				this.PanelDialogue.color = color6;
+				Color panelColor = this.PanelDialogue.color;
+				panelColor.a -= 0.1f;
+				this.PanelDialogue.color = panelColor;
 			}
 			// The root hides only when panel, text and name have all faded below 0.01.
 			if (!(this.PanelDialogue.color.a >= 0.01f) && !(this.txt.color.a >= 0.01f) && !(this.TextName.color.a >= 0.01f))

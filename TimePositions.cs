@@ -8,19 +8,19 @@ public class TimePositions : MonoBehaviour
   public Vector3[] PointRotation;
   public float rm;
   
-  public virtual new void Start()
+  public virtual void Start()
   {
     // The object is moved to the world origin once at start.
     this.transform.position = new Vector3(0, 0, 0);
   }
   
-  public virtual new void Update()
+  public virtual void Update()
   {
     // Counts frames, not seconds.
     this.rm += 1;
   }
   
-  public virtual new void Main()
+  public virtual void Main()
   {
   }
 }

@@ -38,10 +38,9 @@ public class ThePastTreeHoleCollider : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        bool b = true;
         if (other.gameObject == Sword)
             if (SpdMouse > 0.08F)
-                if (TreeGame.Game == b)
+                if (TreeGame.Game)
                 {
                     for (int i = 0; i < ColliderParticles.Length; i++)
                         ColliderParticles[i].Play();

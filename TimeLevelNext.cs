@@ -15,7 +15,7 @@ public class TimeLevelNext : MonoBehaviour
 	{
 		if (Active == true){
 			// Uses scaled time, so a zero timeScale pauses the countdown.
-			realtime += ((Time.deltaTime) * ((1)));
+			realtime += Time.deltaTime;
 			if (realtime > _Time){
 
 				// Routes through LevelLoading and passes the target in

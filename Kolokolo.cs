@@ -6,8 +6,6 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.Rendering;
 using System.Runtime.CompilerServices;
-using Boo.Lang;
-using UnityScript;
 using Random = UnityEngine.Random;
 using RootMotion;
 using RootMotion.FinalIK;

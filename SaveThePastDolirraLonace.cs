@@ -8,8 +8,6 @@ using UnityEngine.Rendering;
 using System.Runtime.CompilerServices;
 using System.Xml;
 using System.IO;
-using Boo.Lang;
-using UnityScript;
 using Random = UnityEngine.Random;
 using RootMotion;
 using RootMotion.FinalIK;

@@ -26,15 +26,15 @@ public class EyeInterface : MonoBehaviour
     {
         // Open-eye rest pose: top lid at y 180, bottom lid at y -180, and the top line height at
         // 1. Midscr is the lid height a closed eye grows to.
-        Vector2 b = RecUpQw.anchoredPosition;
-        Vector2 i = RecDownQw.anchoredPosition;
-        Vector2 r = LineEyeUp.sizeDelta;
-        b.y = 180;
-        RecUpQw.anchoredPosition = b;
-        i.y = -180;
-        RecDownQw.anchoredPosition = i;
-        r.y = 1;
-        LineEyeUp.sizeDelta = r;
+        Vector2 upPosition = RecUpQw.anchoredPosition;
+        Vector2 downPosition = RecDownQw.anchoredPosition;
+        Vector2 lineUpSize = LineEyeUp.sizeDelta;
+        upPosition.y = 180;
+        RecUpQw.anchoredPosition = upPosition;
+        downPosition.y = -180;
+        RecDownQw.anchoredPosition = downPosition;
+        lineUpSize.y = 1;
+        LineEyeUp.sizeDelta = lineUpSize;
         Midscr = 800f;
     }
     
@@ -51,38 +51,26 @@ public class EyeInterface : MonoBehaviour
                 // never quite reaches 0. For example 180 becomes 108, then 64.8.
                 if (!(RecUpQw.anchoredPosition.y <= 0))
                 {
-                    float a;
-                    a = RecUpQw.anchoredPosition.y - RecUpQw.anchoredPosition.y / 2.5f;
-                    Vector2 b;
-                    b = RecUpQw.anchoredPosition;
-                    b.y = a;
-                    RecUpQw.anchoredPosition = b;
+                    Vector2 upPosition = RecUpQw.anchoredPosition;
+                    upPosition.y -= upPosition.y / 2.5f;
+                    RecUpQw.anchoredPosition = upPosition;
                 }
                 if (!(RecDownQw.anchoredPosition.y >= 0))
                 {
-                    float g;
-                    g = RecDownQw.anchoredPosition.y - RecDownQw.anchoredPosition.y / 2.5f;
-                    Vector2 i;
-                    i = RecDownQw.anchoredPosition;
-                    i.y = g;
-                    RecDownQw.anchoredPosition = i;
+                    Vector2 downPosition = RecDownQw.anchoredPosition;
+                    downPosition.y -= downPosition.y / 2.5f;
+                    RecDownQw.anchoredPosition = downPosition;
                 }
                 // The bottom lid copies the top lid's height, so both lids always stay the same
                 // size.
                 if (!(RecUpQw.sizeDelta.y >= Midscr))
                 {
-                    float q;
-                    q = RecUpQw.sizeDelta.y + (Midscr - RecUpQw.sizeDelta.y) / 2.5f;
-                    Vector2 r;
-                    r = RecUpQw.sizeDelta;
-                    r.y = q;
-                    RecUpQw.sizeDelta = r;
-                    float t;
-                    t = RecUpQw.sizeDelta.y;
-                    Vector2 x;
-                    x = RecDownQw.sizeDelta;
-                    x.y = t;
-                    RecDownQw.sizeDelta = x;
+                    Vector2 upSize = RecUpQw.sizeDelta;
+                    upSize.y += (Midscr - upSize.y) / 2.5f;
+                    RecUpQw.sizeDelta = upSize;
+                    Vector2 downSize = RecDownQw.sizeDelta;
+                    downSize.y = RecUpQw.sizeDelta.y;
+                    RecDownQw.sizeDelta = downSize;
                 }
                 // Morg is raised once per blink when the lids are within 5 of full height (795 for
                 // Midscr 800). It is cleared only when the eye starts reopening.
@@ -95,19 +83,13 @@ public class EyeInterface : MonoBehaviour
                 // closed.
                 if (!(LineEyeUp.sizeDelta.y <= 10))
                 {
-                    float y;
-                    y = LineEyeUp.sizeDelta.y - (LineEyeUp.sizeDelta.y - 10) / 2.5f;
-                    Vector2 z;
-                    z = LineEyeUp.sizeDelta;
-                    z.y = y;
-                    LineEyeUp.sizeDelta = z;
+                    Vector2 lineUpSize = LineEyeUp.sizeDelta;
+                    lineUpSize.y -= (lineUpSize.y - 10) / 2.5f;
+                    LineEyeUp.sizeDelta = lineUpSize;
                 }
-                float @as;
-                @as = LineEyeUp.sizeDelta.y;
-                Vector2 au;
-                au = LineEyeDown.sizeDelta;
-                au.y = @as;
-                LineEyeDown.sizeDelta = au;
+                Vector2 lineDownSize = LineEyeDown.sizeDelta;
+                lineDownSize.y = LineEyeUp.sizeDelta.y;
+                LineEyeDown.sizeDelta = lineDownSize;
             }
             // Reopening uses steps of 1/4 of the remaining distance, which is slower than closing
             // at 1/2.5.
@@ -116,52 +98,34 @@ public class EyeInterface : MonoBehaviour
                 Morg = false;
                 if (!(RecUpQw.anchoredPosition.y >= 180))
                 {
-                    float ba;
-                    ba = RecUpQw.anchoredPosition.y + (180 - RecUpQw.anchoredPosition.y) / 4;
-                    Vector2 bb;
-                    bb = RecUpQw.anchoredPosition;
-                    bb.y = ba;
-                    RecUpQw.anchoredPosition = bb;
+                    Vector2 upPosition = RecUpQw.anchoredPosition;
+                    upPosition.y += (180 - upPosition.y) / 4;
+                    RecUpQw.anchoredPosition = upPosition;
                 }
                 if (!(RecDownQw.anchoredPosition.y <= -180))
                 {
-                    float bc;
-                    bc = RecDownQw.anchoredPosition.y - (RecDownQw.anchoredPosition.y - -180) / 4;
-                    Vector2 bd;
-                    bd = RecDownQw.anchoredPosition;
-                    bd.y = bc;
-                    RecDownQw.anchoredPosition = bd;
+                    Vector2 downPosition = RecDownQw.anchoredPosition;
+                    downPosition.y -= (downPosition.y - -180) / 4;
+                    RecDownQw.anchoredPosition = downPosition;
                 }
                 if (!(RecUpQw.sizeDelta.y <= 0))
                 {
-                    float be;
-                    be = RecUpQw.sizeDelta.y - RecUpQw.sizeDelta.y / 4;
-                    Vector2 bf;
-                    bf = RecUpQw.sizeDelta;
-                    bf.y = be;
-                    RecUpQw.sizeDelta = bf;
-                    float bg;
-                    bg = RecUpQw.sizeDelta.y;
-                    Vector2 bh;
-                    bh = RecDownQw.sizeDelta;
-                    bh.y = bg;
-                    RecDownQw.sizeDelta = bh;
+                    Vector2 upSize = RecUpQw.sizeDelta;
+                    upSize.y -= upSize.y / 4;
+                    RecUpQw.sizeDelta = upSize;
+                    Vector2 downSize = RecDownQw.sizeDelta;
+                    downSize.y = RecUpQw.sizeDelta.y;
+                    RecDownQw.sizeDelta = downSize;
                 }
                 if (!(LineEyeUp.sizeDelta.y >= 180))
                 {
-                    float bi;
-                    bi = LineEyeUp.sizeDelta.y + (180 - LineEyeUp.sizeDelta.y) / 4;
-                    Vector2 bj;
-                    bj = LineEyeUp.sizeDelta;
-                    bj.y = bi;
-                    LineEyeUp.sizeDelta = bj;
+                    Vector2 lineUpSize = LineEyeUp.sizeDelta;
+                    lineUpSize.y += (180 - lineUpSize.y) / 4;
+                    LineEyeUp.sizeDelta = lineUpSize;
                 }
-                float bk;
-                bk = LineEyeUp.sizeDelta.y;
-                Vector2 bl;
-                bl = LineEyeDown.sizeDelta;
-                bl.y = bk;
-                LineEyeDown.sizeDelta = bl;
+                Vector2 lineDownSize = LineEyeDown.sizeDelta;
+                lineDownSize.y = LineEyeUp.sizeDelta.y;
+                LineEyeDown.sizeDelta = lineDownSize;
             }
         }
         if (GlobalInterface.Dead)
@@ -173,54 +137,36 @@ public class EyeInterface : MonoBehaviour
             {
                 if (!(RecUpQw.anchoredPosition.y <= 0))
                 {
-                    float bm;
                     // The death close uses steps of 1/50 of the remaining distance per frame, a
                     // much slower fade than a blink.
-                    bm = RecUpQw.anchoredPosition.y - RecUpQw.anchoredPosition.y / 50;
-                    Vector2 bn;
-                    bn = RecUpQw.anchoredPosition;
-                    bn.y = bm;
-                    RecUpQw.anchoredPosition = bn;
+                    Vector2 upPosition = RecUpQw.anchoredPosition;
+                    upPosition.y -= upPosition.y / 50;
+                    RecUpQw.anchoredPosition = upPosition;
                 }
                 if (!(RecDownQw.anchoredPosition.y >= 0))
                 {
-                    float bo;
-                    bo = RecDownQw.anchoredPosition.y - RecDownQw.anchoredPosition.y / 50;
-                    Vector2 bp;
-                    bp = RecDownQw.anchoredPosition;
-                    bp.y = bo;
-                    RecDownQw.anchoredPosition = bp;
+                    Vector2 downPosition = RecDownQw.anchoredPosition;
+                    downPosition.y -= downPosition.y / 50;
+                    RecDownQw.anchoredPosition = downPosition;
                 }
                 if (!(RecUpQw.sizeDelta.y >= Midscr))
                 {
-                    float bq;
-                    bq = RecUpQw.sizeDelta.y + (Midscr - RecUpQw.sizeDelta.y) / 50;
-                    Vector2 br;
-                    br = RecUpQw.sizeDelta;
-                    br.y = bq;
-                    RecUpQw.sizeDelta = br;
-                    float bs;
-                    bs = RecUpQw.sizeDelta.y;
-                    Vector2 bt;
-                    bt = RecDownQw.sizeDelta;
-                    bt.y = bs;
-                    RecDownQw.sizeDelta = bt;
+                    Vector2 upSize = RecUpQw.sizeDelta;
+                    upSize.y += (Midscr - upSize.y) / 50;
+                    RecUpQw.sizeDelta = upSize;
+                    Vector2 downSize = RecDownQw.sizeDelta;
+                    downSize.y = RecUpQw.sizeDelta.y;
+                    RecDownQw.sizeDelta = downSize;
                 }
                 if (!(LineEyeUp.sizeDelta.y <= 10))
                 {
-                    float bu;
-                    bu = LineEyeUp.sizeDelta.y - (LineEyeUp.sizeDelta.y - 10) / 50;
-                    Vector2 bv;
-                    bv = LineEyeUp.sizeDelta;
-                    bv.y = bu;
-                    LineEyeUp.sizeDelta = bv;
+                    Vector2 lineUpSize = LineEyeUp.sizeDelta;
+                    lineUpSize.y -= (lineUpSize.y - 10) / 50;
+                    LineEyeUp.sizeDelta = lineUpSize;
                 }
-                float bw;
-                bw = LineEyeUp.sizeDelta.y;
-                Vector2 bx;
-                bx = LineEyeDown.sizeDelta;
-                bx.y = bw;
-                LineEyeDown.sizeDelta = bx;
+                Vector2 lineDownSize = LineEyeDown.sizeDelta;
+                lineDownSize.y = LineEyeUp.sizeDelta.y;
+                LineEyeDown.sizeDelta = lineDownSize;
                 // The line eases toward 10 and only passes below 12.5, so DeadEvents fires once
                 // near the end of the close. DeadState stays set, so it never fires again.
                 if (!(LineEyeUp.sizeDelta.y >= 12.5f) && !DeadState)

@@ -8,7 +8,7 @@ public class InterfaceItemAdd : MonoBehaviour
 {
     private RectTransform Rec;
     private Text UText;
-    private int q;
+    private int holdTicks;
     
     // Use this for initialization
     public virtual void Start()
@@ -20,44 +20,35 @@ public class InterfaceItemAdd : MonoBehaviour
         transform.SetParent(GameObject.FindWithTag("Interface").transform);
         transform.localScale = new Vector3(1f, 1f, 1f);
         Rec.anchoredPosition = new Vector2(-50f, 20f);
-        int a;
-        a = 0;
-        Color b;
-        b = UText.color;
-        b.a = a;
-        UText.color = b;
+        Color color = UText.color;
+        color.a = 0;
+        UText.color = color;
     }
     
     public virtual void FixedUpdate()
     {
-        // q counts only the fixed ticks spent above 0.9 alpha, so the notice holds for about 20
+        // holdTicks counts only fixed ticks spent above 0.9 alpha, so the notice holds for about 20
         // ticks before fading.
-        if (q < 20)
+        if (holdTicks < 20)
         {
             if (!(UText.color.a >= 1))
             {
-                float a;
-                a = UText.color.a + 0.1f;
-                Color b;
-                b = UText.color;
-                b.a = a;
-                UText.color = b;
+                Color color = UText.color;
+                color.a += 0.1f;
+                UText.color = color;
             }
             if (!(UText.color.a < 0.9f))
             {
-                q++;
+                holdTicks++;
             }
         }
-        if (q >= 20)
+        if (holdTicks >= 20)
         {
-            float g;
             // The fade takes 0.01 per fixed tick, so going from 1 to 0 takes about 100 ticks
             // before the object destroys itself.
-            g = UText.color.a - 0.01f;
-            Color i;
-            i = UText.color;
-            i.a = g;
-            UText.color = i;
+            Color color = UText.color;
+            color.a -= 0.01f;
+            UText.color = color;
             if (!(UText.color.a > 0))
             {
                 UnityEngine.Object.Destroy(gameObject);

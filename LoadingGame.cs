@@ -16,7 +16,7 @@ public class LoadingGame : MonoBehaviour
 	bool End;
 	bool LevelEnd;
 	AsyncOperation Loading;
-	bool q;
+	bool pulseFalling;
 	int _time;
 
 	bool LoadKlick;
@@ -71,21 +71,21 @@ public class LoadingGame : MonoBehaviour
 		{
 			if (LoadKlick)
 			{
-				if (!q)
+				if (!pulseFalling)
 				{
 					var color = ImgContUI.color;
 					color.a = color.a + 0.01f;
 					ImgContUI.color = color;
 					if (!(ImgContUI.color.a <= 1))
-						q = true;
+						pulseFalling = true;
 				}
-				if (q)
+				if (pulseFalling)
 				{
 					var color = ImgContUI.color;
 					color.a = color.a - 0.005f;
 					ImgContUI.color = color;
 					if (!(ImgContUI.color.a >= 0.5f))
-						q = false;
+						pulseFalling = false;
 				}
 			}
 

@@ -187,7 +187,7 @@ public class GameControlAutomation : MonoBehaviour {
 			{
 				// Left and Right share sprite 1 and differ only by mirroring through scale.x of
 				// plus or minus one.
-				SprI.sprite = PlayerSprite[1] as Sprite;
+				SprI.sprite = PlayerSprite[1];
 				
 				Scale = transform.localScale;
 				Scale.x = 1;
@@ -196,7 +196,7 @@ public class GameControlAutomation : MonoBehaviour {
 			
 			if (Input.GetButtonDown("Right"))
 			{
-				SprI.sprite = PlayerSprite[1] as Sprite;
+				SprI.sprite = PlayerSprite[1];
 				
 				Scale = transform.localScale;
 				Scale.x = -1;
@@ -205,12 +205,12 @@ public class GameControlAutomation : MonoBehaviour {
 			
 			if (Input.GetButtonDown("Up"))
 			{
-				SprI.sprite = PlayerSprite[2] as Sprite;
+				SprI.sprite = PlayerSprite[2];
 			}
 			
 			if (Input.GetButtonDown("Down"))
 			{
-				SprI.sprite = PlayerSprite[0] as Sprite;
+				SprI.sprite = PlayerSprite[0];
 			}
 			
 			//------Shot-----

@@ -31,60 +31,42 @@ public class TextRamkaDisplay : MonoBehaviour
         transform.localScale = new Vector3(1f, 1f, 1f);
         Rec.pivot = PivotRect;
         Rec.anchoredPosition = anchoredPosition;
-        int a;
-        a = 0;
-        Color b;
-        b = _text.color;
-        b.a = a;
-        _text.color = b;
+        Color textColor = _text.color;
+        textColor.a = 0;
+        _text.color = textColor;
         img = GetComponent<Image>();
-        int g;
-        g = 0;
-        Color i;
-        i = img.color;
-        i.a = g;
-        img.color = i;
+        Color imgColor = img.color;
+        imgColor.a = 0;
+        img.color = imgColor;
         imgRect = GetComponent<RectTransform>();
-        int r;
         // The frame width is forced to 630 regardless of the prefab, then widens by 0.1 each fixed
         // tick for the whole lifetime.
-        r = 630;
-        Vector2 t;
-        t = imgRect.sizeDelta;
-        t.x = r;
-        imgRect.sizeDelta = t;
+        Vector2 frameSize = imgRect.sizeDelta;
+        frameSize.x = 630;
+        imgRect.sizeDelta = frameSize;
         _text.text = TextIn;
     }
     
     public virtual void FixedUpdate()
     {
-        float a;
-        a = imgRect.sizeDelta.x + 0.1f;
-        Vector2 b;
-        b = imgRect.sizeDelta;
-        b.x = a;
-        imgRect.sizeDelta = b;
+        Vector2 frameSize = imgRect.sizeDelta;
+        frameSize.x += 0.1f;
+        imgRect.sizeDelta = frameSize;
         // _Time (40 by default) counts the fixed ticks the text spends above 0.9 alpha before the
         // fade starts.
         if (q < _Time)
         {
             if (!(img.color.a >= 1))
             {
-                float g;
-                g = img.color.a + 0.1f;
-                Color i;
-                i = img.color;
-                i.a = g;
-                img.color = i;
+                Color imgColor = img.color;
+                imgColor.a += 0.1f;
+                img.color = imgColor;
             }
             if (!(_text.color.a >= 1))
             {
-                float r;
-                r = _text.color.a + 0.1f;
-                Color t;
-                t = _text.color;
-                t.a = r;
-                _text.color = t;
+                Color textColor = _text.color;
+                textColor.a += 0.1f;
+                _text.color = textColor;
             }
             if (!(_text.color.a < 0.9f))
             {
@@ -93,18 +75,12 @@ public class TextRamkaDisplay : MonoBehaviour
         }
         if (q >= _Time)
         {
-            float x;
-            x = _text.color.a - 0.01f;
-            Color y;
-            y = _text.color;
-            y.a = x;
-            _text.color = y;
-            float z;
-            z = img.color.a - 0.01f;
-            Color @as;
-            @as = img.color;
-            @as.a = z;
-            img.color = @as;
+            Color textColor = _text.color;
+            textColor.a -= 0.01f;
+            _text.color = textColor;
+            Color imgColor = img.color;
+            imgColor.a -= 0.01f;
+            img.color = imgColor;
             // The object is destroyed only after both the text and the frame image have faded to
             // 0. Each fades by 0.01 per tick, about 100 ticks.
             if (!(_text.color.a > 0))

@@ -69,7 +69,6 @@ public class ThePastFlowerStady : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool g = true;
         if (HandsLonace == false)
         {
             // Until TakeHands, both IK targets drift toward the camera.
@@ -77,7 +76,7 @@ public class ThePastFlowerStady : MonoBehaviour
             TargetLeft.position = Vector3.Lerp(TargetLeft.position, this.PlayerHead.position, 0.05F);
         }
 
-        if (HandsLonace == g)
+        if (HandsLonace)
         {
             TargetRight.position = Vector3.Lerp(TargetRight.position, HandLonaceRight.position, 0.05F);
             TargetLeft.position = Vector3.Lerp(TargetLeft.position, HandLonaceLeft.position, 0.05F);
@@ -92,7 +91,7 @@ public class ThePastFlowerStady : MonoBehaviour
             HandLimbLeft.solver.IKPositionWeight = Mathf.Lerp(HandLimbLeft.solver.IKPositionWeight, 0, 0.1F);
         }
 
-        if (Game == g)
+        if (Game)
         {
             if (AudioMusic.volume < 0.3F) AudioMusic.volume += 0.005F;
             // Rolled once per physics step; Update spawns a bubble when it is below 5, about a
@@ -103,16 +102,16 @@ public class ThePastFlowerStady : MonoBehaviour
                 {
                     timekisl[i]--;
                     // Timer expiry: the bubble submerges and the first dead root in A, B, C order
-                    // revives; h limits this to one root.
+                    // revives; the revived flag limits this to one root.
                     if (timekisl[i] < 1)
                     {
-                        if (i == 0) AnimBubbleA.SetBool("SubLand", g);
-                        if (i == 1) AnimBubbleB.SetBool("SubLand", g);
-                        if (i == 2) AnimBubbleC.SetBool("SubLand", g);
-                        bool h = false;
-                        if (RootA.GetBool("Dead") == g) { h = true; RootA.SetBool("Dead", false); }
-                        if (RootB.GetBool("Dead") == g & h == false) { h = true; RootB.SetBool("Dead", false); }
-                        if (RootC.GetBool("Dead") == g & h == false) RootC.SetBool("Dead", false);
+                        if (i == 0) AnimBubbleA.SetBool("SubLand", true);
+                        if (i == 1) AnimBubbleB.SetBool("SubLand", true);
+                        if (i == 2) AnimBubbleC.SetBool("SubLand", true);
+                        bool revived = false;
+                        if (RootA.GetBool("Dead")) { revived = true; RootA.SetBool("Dead", false); }
+                        if (RootB.GetBool("Dead") & revived == false) { revived = true; RootB.SetBool("Dead", false); }
+                        if (RootC.GetBool("Dead") & revived == false) RootC.SetBool("Dead", false);
                         // Clearing add lets Update spawn the next bubble.
                         add = false;
 
@@ -139,41 +138,40 @@ public class ThePastFlowerStady : MonoBehaviour
     }
     public virtual void Update()
     {
-        bool b = true;
-        if (rnd < 5 & Game == b & add == false)
+        if (rnd < 5 & Game & add == false)
         {
             int rnd1 = UnityEngine.Random.Range(0, 3);
             add = true;
             if (rnd1 == 0)
             {
-                if (BubbleA.activeInHierarchy == b)
+                if (BubbleA.activeInHierarchy)
                 {
                     AnimBubbleA.SetBool("SubLand", false);
                     AnimBubbleA.SetBool("Shot", false);
                 }
-                else BubbleA.SetActive(b);
+                else BubbleA.SetActive(true);
                 // Lifetime of 85 to 114 physics steps, since the upper bound of int Random.Range
                 // is exclusive.
                 timekisl[0] = UnityEngine.Random.Range(85, 115);
             }
             if (rnd1 == 1)
             {
-                if (BubbleB.activeInHierarchy == b)
+                if (BubbleB.activeInHierarchy)
                 {
                     AnimBubbleB.SetBool("SubLand", false);
                     AnimBubbleB.SetBool("Shot", false);
                 }
-                else BubbleB.SetActive(b);
+                else BubbleB.SetActive(true);
                 timekisl[1] = UnityEngine.Random.Range(85, 115);
             }
             if (rnd1 == 2)
             {
-                if (BubbleC.activeInHierarchy == b)
+                if (BubbleC.activeInHierarchy)
                 {
                     AnimBubbleC.SetBool("SubLand", false);
                     AnimBubbleC.SetBool("Shot", false);
                 }
-                else BubbleC.SetActive(b);
+                else BubbleC.SetActive(true);
                 timekisl[2] = UnityEngine.Random.Range(85, 115);
             }
         }

@@ -57,47 +57,41 @@ public class SaveThePastDolirraLonace : MonoBehaviour
             Lonace.GetComponent<NavMeshAgent>().enabled = false;
             if ((xmlDoc.SelectNodes("/Quest/Progress"))[0].Attributes["x"].Value == "1") {
                 Dolirra.GetComponent<Animator>().Play("Idle", -1, 0);
-                float rot_y = 215.5f;
-                Vector3 eulerRotation = Dolirra.transform.eulerAngles;
-                eulerRotation.y = rot_y;
-                Dolirra.transform.eulerAngles = eulerRotation;
+                Vector3 dolirraAngles = Dolirra.transform.eulerAngles;
+                dolirraAngles.y = 215.5f;
+                Dolirra.transform.eulerAngles = dolirraAngles;
                 Dolirra.transform.position = new Vector3(49.21f, 18.21414f, 13.97f);
                 Lonace.GetComponent<Animator>().Play("Lonace Idle Tree", -1, 0);
-                float rot_y2 = 47.377f;
-                Vector3 eulerRotation2 = Lonace.transform.eulerAngles;
-                eulerRotation2.y = rot_y2;
-                Lonace.transform.eulerAngles = eulerRotation2;
+                Vector3 lonaceAngles = Lonace.transform.eulerAngles;
+                lonaceAngles.y = 47.377f;
+                Lonace.transform.eulerAngles = lonaceAngles;
                 Lonace.transform.position = new Vector3(47.142f, 18.21414f, 13.017f);
                 LoadTree.Invoke();
             }
             if ((xmlDoc.SelectNodes("/Quest/Progress"))[0].Attributes["x"].Value == "2") {
-                float rot_y3 = -79.591f;
-                Vector3 eulerRotation3 = Dolirra.transform.eulerAngles;
-                eulerRotation3.y = rot_y3;
-                Dolirra.transform.eulerAngles = eulerRotation3;
+                Vector3 dolirraAngles = Dolirra.transform.eulerAngles;
+                dolirraAngles.y = -79.591f;
+                Dolirra.transform.eulerAngles = dolirraAngles;
                 Dolirra.transform.position = new Vector3(47.987f, 18.20925f, 42.86f);
                 // Stages 2 and 3 swap in later animator controllers, which replaces the animation
                 // state set used from then on.
                 Dolirra.GetComponent<Animator>().runtimeAnimatorController = DolirraAnimator2;
-                float rot_y4 = 240.924f;
-                Vector3 eulerRotation4 = Lonace.transform.eulerAngles;
-                eulerRotation4.y = rot_y4;
-                Lonace.transform.eulerAngles = eulerRotation4;
+                Vector3 lonaceAngles = Lonace.transform.eulerAngles;
+                lonaceAngles.y = 240.924f;
+                Lonace.transform.eulerAngles = lonaceAngles;
                 Lonace.transform.position = new Vector3(47.535f, 18.20179f, 45.031f);
                 Lonace.GetComponent<Animator>().runtimeAnimatorController = LonaceAnimator2;
                 LoadFlower.Invoke();
             }
             if ((xmlDoc.SelectNodes("/Quest/Progress"))[0].Attributes["x"].Value == "3") {
-                float rot_y5 = 91.13801f;
-                Vector3 eulerRotation5 = Dolirra.transform.eulerAngles;
-                eulerRotation5.y = rot_y5;
-                Dolirra.transform.eulerAngles = eulerRotation5;
+                Vector3 dolirraAngles = Dolirra.transform.eulerAngles;
+                dolirraAngles.y = 91.13801f;
+                Dolirra.transform.eulerAngles = dolirraAngles;
                 Dolirra.transform.position = new Vector3(0.866f, 18.21f, 39.281f);
                 Dolirra.GetComponent<Animator>().runtimeAnimatorController = DolirraAnimator3;
-                float rot_y6 = 137.97f;
-                Vector3 eulerRotation6 = Lonace.transform.eulerAngles;
-                eulerRotation6.y = rot_y6;
-                Lonace.transform.eulerAngles = eulerRotation6;
+                Vector3 lonaceAngles = Lonace.transform.eulerAngles;
+                lonaceAngles.y = 137.97f;
+                Lonace.transform.eulerAngles = lonaceAngles;
                 Lonace.transform.position = new Vector3(2.14f, 18.20179f, 42.07f);
                 Lonace.GetComponent<Animator>().runtimeAnimatorController = LonaceAnimator3;
                 Lonace.GetComponent<Animator>().Play("Lonace Idle With Pam", -1, 0);

@@ -14,7 +14,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 	public UnityEngine.Transform Player;
 	public UnityEngine.Transform PlayerHead;
 	private int i;
-	private bool nsl;
+	private bool skipContinueSave;
 
 	public SavingMass()
 	{
@@ -198,16 +198,16 @@ public class SavingMass : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void SavePlayer(UnityEngine.Vector3 NewPos, UnityEngine.Vector2 NewRot)
 	{
-		bool lod = false;
+		bool playerFileExists = false;
 		System.Xml.XmlDocument MapDocument = new System.Xml.XmlDocument();
 		if (System.IO.File.Exists("Data/Save/Player.sav"))
 		{
-			lod = true;
+			playerFileExists = true;
 		}
 		System.Xml.XmlNode mapElement = null;
 		System.Xml.XmlNode nod = null;
 		System.Xml.XmlAttribute attr = null;
-		if (lod)
+		if (playerFileExists)
 		{
 			MapDocument.Load("Data/Save/Player.sav");
 			if (NewPos != UnityEngine.Vector3.zero || NewRot != UnityEngine.Vector2.zero)
@@ -224,7 +224,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 			mapElement.RemoveChild(MapDocument.SelectNodes("/Player/Inventary")[0]);
 			mapElement.RemoveChild(MapDocument.SelectNodes("/Player/Relight")[0]);
 		}
-		if (!lod)
+		if (!playerFileExists)
 		{
 			mapElement = MapDocument.CreateElement("Player");
 			MapDocument.AppendChild(mapElement);
@@ -263,7 +263,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 		mapElement.AppendChild(nod);
 		MapDocument.Save("Data/Save/Player.sav");
 		// After NoSaveLevel, Continue.sav keeps its previous level name.
-		if (!nsl)
+		if (!skipContinueSave)
 		{
 			if (System.IO.File.Exists("Data/Save/Continue.sav"))
 			{
@@ -278,7 +278,7 @@ public class SavingMass : UnityEngine.MonoBehaviour
 
 	public virtual void NoSaveLevel()
 	{
-		nsl = true;
+		skipContinueSave = true;
 	}
 
 	public virtual void LoadPlayer()

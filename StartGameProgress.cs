@@ -89,16 +89,16 @@ public virtual void Load (){
 		}
 	  } 
 		
-		XmlDocument doc1 = new XmlDocument();
+		XmlDocument storyDoc = new XmlDocument();
 		
 		if(File.Exists("Data/Save/ProgressStory.sav"))
 		{
-		   doc1.Load("Data/Save/ProgressStory.sav");
+		   storyDoc.Load("Data/Save/ProgressStory.sav");
 
 				XmlNode node=null;
 				
 				// Assumes a Main element with an x attribute, which Savemainstory always writes.
-				node =doc1.SelectNodes("/prgs/Main")[0];
+				node =storyDoc.SelectNodes("/prgs/Main")[0];
 				ThePrelude_Progress.ProgressStory= (int)float.Parse(node.Attributes["x"].Value);	
 		}
 		

@@ -63,8 +63,8 @@ public class ThePastTreeHoleStady : MonoBehaviour
         // The rate of 0.005 makes the hand IK blend in slowly over many ticks, not at once.
         HandLimb.solver.IKPositionWeight = Mathf.Lerp(HandLimb.solver.IKPositionWeight, 1, 0.005f);
         TargetHand.position = Vector3.Lerp(TargetHand.position, HandsDolirra.position, 0.05f);
-        int St = Random.Range(0, 1500);
-        if (St < 10) {
+        int roll = Random.Range(0, 1500);
+        if (roll < 10) {
             OkAttack = !OkAttack;
             if (OkAttack == true) {
                 SignalBlue[0].Play();

@@ -94,13 +94,12 @@ public class ThePastWaterTrigger : MonoBehaviour
             // 0.5–1 range, and at z ≥ 41.5 a high value is pushed to the 0–0.5 range.
             if (!(pl.position.z > 39) && !(floatfishpath >= 0.4f)) floatfishpath = Random.Range(0.5f, 1);
             if (!(pl.position.z < 41.5f) && !(floatfishpath <= 0.6f)) floatfishpath = Random.Range(0.0f, 0.5f);
-            int rt = default(int);
-            // Between z 39 and 41.5, a middle value from 0.4 to 0.6 snaps to 0 or 1. The roll rt
+            // Between z 39 and 41.5, a middle value from 0.4 to 0.6 snaps to 0 or 1. The roll
             // covers 0..10, so 0 has 6 chances in 11.
             if (!(pl.position.z >= 41.5f)) if (!(pl.position.z <= 39) && !(floatfishpath < 0.4f) && !(floatfishpath > 0.6f)) {
-                rt = Random.Range(0, 11);
-                if (rt <= 5) floatfishpath = 0;
-                if (rt > 5) floatfishpath = 1;
+                int roll = Random.Range(0, 11);
+                if (roll <= 5) floatfishpath = 0;
+                if (roll > 5) floatfishpath = 1;
             }
             // The splash is placed at the water particle's x and z, with its height fixed at
             // 17.75.

@@ -12,7 +12,7 @@ public class TextRamkaDisplay : MonoBehaviour
     public string TextIn;
     public int _Time;
     private RectTransform Rec;
-    private int q;
+    private int visibleTicks;
     private Image img;
     private RectTransform imgRect;
     
@@ -54,7 +54,7 @@ public class TextRamkaDisplay : MonoBehaviour
         imgRect.sizeDelta = frameSize;
         // _Time (40 by default) counts the fixed ticks the text spends above 0.9 alpha before the
         // fade starts.
-        if (q < _Time)
+        if (visibleTicks < _Time)
         {
             if (!(img.color.a >= 1))
             {
@@ -70,10 +70,10 @@ public class TextRamkaDisplay : MonoBehaviour
             }
             if (!(_text.color.a < 0.9f))
             {
-                q++;
+                visibleTicks++;
             }
         }
-        if (q >= _Time)
+        if (visibleTicks >= _Time)
         {
             Color textColor = _text.color;
             textColor.a -= 0.01f;

@@ -86,9 +86,9 @@ public class DolirraFirstMeet : MonoBehaviour
 		// frames.
 		if (Turn)
 		{
-			Quaternion value = Quaternion.Euler(0, TurnXupd, 0);
-			transform.rotation = Quaternion.Lerp(transform.rotation, value, TurnSpeed);
-			if (Quaternion.Angle(transform.rotation, value) >= 0.5f)
+			Quaternion targetRotation = Quaternion.Euler(0, TurnXupd, 0);
+			transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, TurnSpeed);
+			if (Quaternion.Angle(transform.rotation, targetRotation) >= 0.5f)
 			{
 			}
 			else
@@ -400,15 +400,15 @@ public class DolirraFirstMeet : MonoBehaviour
 	/// </summary>
 	public virtual void FirstMeetInPlayer(int Numbr)
 	{
-		float _180 = 215.5f;
-		float _40 = -126.494f;
-		float _160 = 304.096f;
-		float _158 = -79.591f;
-		float _100 = 41.64f;
-		float _020 = 91.13801f;
-		float _70 = -64.274f;
-		float _78 = 10.541f;
-		float _180x = 171.523f;
+		float yawStep9 = 215.5f;
+		float yawStep12 = -126.494f;
+		float yawStep14 = 304.096f;
+		float yawStep17 = -79.591f;
+		float yawStep22 = 41.64f;
+		float yawStep25 = 91.13801f;
+		float yawStep51 = -64.274f;
+		float yawStep52 = 10.541f;
+		float yawStep55 = 171.523f;
 		if ((Numbr == 0))
 		{
 			ActivePatrol = true;
@@ -467,7 +467,7 @@ public class DolirraFirstMeet : MonoBehaviour
 			EndPatrol();
 			Anim.SetBool("Run", false);
 			// The headings are cast to int, so fractional degrees are dropped; 215.5 becomes 215.
-			TurnX((int)_180);
+			TurnX((int)yawStep9);
 			NumStoryl = 9;
 		}
 		if ((Numbr == 10))
@@ -490,7 +490,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		if ((Numbr == 12))
 		{
 			Anim.SetBool("TreeHand", true);
-			TurnX((int)_40);
+			TurnX((int)yawStep12);
 		}
 		if ((Numbr == 13))
 		{
@@ -504,7 +504,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		if ((Numbr == 14))
 		{
 			EndPatrol();
-			TurnX((int)_160);
+			TurnX((int)yawStep14);
 			Anim.SetBool("TakeHeart", true);
 			NumStoryl = -1;
 		}
@@ -523,7 +523,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		if ((Numbr == 17))
 		{
 			EndPatrol();
-			TurnX((int)_158);
+			TurnX((int)yawStep17);
 			Anim.SetBool("End", true);
 			NumStoryl = 13;
 		}
@@ -551,7 +551,7 @@ public class DolirraFirstMeet : MonoBehaviour
 			Anim.SetBool("Kill", true);
 			agent.enabled = false;
 			transform.position = new Vector3(46.464f, 18.20925f, 43.41f);
-			TurnX((int)_100);
+			TurnX((int)yawStep22);
 			agent.enabled = true;
 		}
 		if ((Numbr == 23))
@@ -571,7 +571,7 @@ public class DolirraFirstMeet : MonoBehaviour
 			EndPatrol();
 			Anim.SetBool("Walk", false);
 			Anim.SetBool("End", true);
-			TurnX((int)_020);
+			TurnX((int)yawStep25);
 			GetComponent<FunctionEvents>().CallEvent(9);
 			NumStoryl = 23;
 		}
@@ -594,7 +594,7 @@ public class DolirraFirstMeet : MonoBehaviour
 		if ((Numbr == 51))
 		{
 			EndPatrol();
-			TurnX((int)_70);
+			TurnX((int)yawStep51);
 			Anim.SetBool("Walk", false);
 			NumStoryl = -1;
 		}
@@ -604,7 +604,7 @@ public class DolirraFirstMeet : MonoBehaviour
 			agent.enabled = false;
 			transform.position = new Vector3(1.39f, 18.21f, 37.81f);
 			agent.enabled = true;
-			TurnX((int)_78);
+			TurnX((int)yawStep52);
 		}
 		if ((Numbr == 53))
 		{
@@ -623,9 +623,9 @@ public class DolirraFirstMeet : MonoBehaviour
 		{
 			EndPatrol();
 			Anim.SetBool("Jump", true);
-			TurnX((int)_180x);
+			TurnX((int)yawStep55);
 			agent.enabled = false;
-			TurnX((int)_180x);
+			TurnX((int)yawStep55);
 			NumStoryl = -1;
 		}
 		if ((Numbr == 56))

@@ -126,19 +126,19 @@ public class ConsoleInterface : UnityEngine.MonoBehaviour
 
 	public virtual void Info(string str)
 	{
-		string a = InfoTxt.text;
-		InfoTxt.text = str + "\n" + a;
+		string log = InfoTxt.text;
+		InfoTxt.text = str + "\n" + log;
 		// Newest lines are prepended, so keeping the first 1023 characters drops the oldest text.
 		if (InfoTxt.text.Length > 1023)
 		{
-			a = string.Empty;
+			log = string.Empty;
 			i = 0;
 			while (i < 1023)
 			{
-				a = a + InfoTxt.text[i];
+				log = log + InfoTxt.text[i];
 				i++;
 			}
-			InfoTxt.text = a;
+			InfoTxt.text = log;
 		}
 	}
 

@@ -21,23 +21,22 @@ public class GlobalInventary : MonoBehaviour
   /// </summary>
   public static void  LoadInventary(string[] NamesItems)
   {
-      int  b = 0;
+      int  slot = 0;
 	 for(int a = 0;a<NamesItems.Length;a++)
 	   {
 			 if(Resources.Load("Items/"+NamesItems[a]) as GameObject != null)
 			 {
-			    ItemsPlayer[b] = Resources.Load("Items/"+NamesItems[a]) as GameObject;
-			    b++;
+			    ItemsPlayer[slot] = Resources.Load("Items/"+NamesItems[a]) as GameObject;
+			    slot++;
 			 }
 	    }
   }
   public XmlNode Save(XmlDocument MapDocument, XmlNode userNode)
 	{
-		XmlAttribute xmlAttr=null;
 		// Writes Item0 to Item7; empty slots become "none".
 		for(i = 0;i<8;i++)
 		{
-        xmlAttr = MapDocument.CreateAttribute("Item"+i);
+        XmlAttribute xmlAttr = MapDocument.CreateAttribute("Item"+i);
         if (ItemsPlayer[i] != null)xmlAttr.Value = ItemsPlayer[i].name;else 	xmlAttr.Value = "none";
         userNode.Attributes.Append(xmlAttr);
 		}	
@@ -46,9 +45,8 @@ public class GlobalInventary : MonoBehaviour
 	}
 	public void Load(XmlDocument MapDocument)
 	{
-		XmlNode NodeGen=null;
+		XmlNode NodeGen=MapDocument.SelectNodes("/Player/Inventary")[0];
 
-		NodeGen=MapDocument.SelectNodes("/Player/Inventary")[0];
         for(i = 0;i<8;i++)
         {
             // Slots marked "none" are emptied; a missing Inventary node or attribute throws.

@@ -110,14 +110,14 @@ public class GlobalDialogue : MonoBehaviour
 		     WhenAnswersActive.Invoke();
                      // Stacks buttons 35 units apart upward: first at y 35, second at 70, third at
                      // 105.
-                     int index =  (i + 1) * 35;  
+                     int answerY =  (i + 1) * 35;  
 		         
 		            
-		     objsAnswer[i] = (GameObject)Instantiate(ObjectAnswer);
+		     objsAnswer[i] = Instantiate(ObjectAnswer);
 		     objsAnswer[i].transform.SetParent(ParentForAnswer);
 		     objsAnswer[i].transform.localScale = new Vector3(1, 1, 1);
 
-             objsAnswer[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(50, index);
+             objsAnswer[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(50, answerY);
              // AnswerNumber is a one-based line in the named episode file.
              objsAnswer[i].GetComponent<TableAnswerDialogue>().text.text = File.ReadAllLines("Data/Languages/"+GlobalGame.Language+"/Episodes/"+ DialogueScript.Dialogue[DialogNumber].UseAnswer[i].AnswerFile+".txt" )[ DialogueScript.Dialogue[DialogNumber].UseAnswer[i].AnswerNumber-1];
              objsAnswer[i].GetComponent<TableAnswerDialogue>().NumberAnswer = i;
@@ -221,11 +221,10 @@ public class GlobalDialogue : MonoBehaviour
 // Взять текст для диалога
 public  string TextInDialogue()
 {
-	string OutText = null;
 	 
  	 string[] glob =  File.ReadAllLines("Data/Languages/"+GlobalGame.Language+"/Episodes/"+DialogueScript.FileText+".txt");
 	
-	OutText = glob[DialogueScript.Dialogue[DialogNumber].TextLine-1];
+	string OutText = glob[DialogueScript.Dialogue[DialogNumber].TextLine-1];
 
 	
 	

@@ -39,7 +39,6 @@ public class ItemWorld : MonoBehaviour
 		Player = GameObject.FindWithTag("Player").transform;
 		if(FindStartObjectInventary == true) //destroy object if it already exists in the inventory
 		{
-			i = 0;
 			for (i = 0; i < 8; i++ ) 
 			{
 				if(GlobalInventary.ItemsPlayer[i] == PrefabMy)

@@ -58,22 +58,21 @@ public class GamePlayPanel : MonoBehaviour
 			Startfs();
 			fs = true;
 		}
-		float conv;
-		conv = default(float);
+		float percent = 0;
 		// Each active case adds 25, so four active cases give 100; the label shows the sum.
 		for (i = 0; i < CaseMenu.Length; i++)
 			if (CaseMenu[i].Active)
-				conv += 25;
+				percent += 25;
 
-		TextGameplayFull.text = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Gamint/" + "Menu.txt")[23].ToUpper() + ": " + conv +  "%";
+		TextGameplayFull.text = File.ReadAllLines("Data/Languages/" + GlobalGame.Language + "/Gamint/" + "Menu.txt")[23].ToUpper() + ": " + percent +  "%";
 
 
 		// Clicking the first case sets the pending sprite and texts, and NextCase then shows them
 		// straight away.
 		CaseMenu[0].Click();
-		var conA = NoneImg.color;
-		conA.a = 0;
-		NoneImg.color = conA;
+		var noneColor = NoneImg.color;
+		noneColor.a = 0;
+		NoneImg.color = noneColor;
 		NextCase();
 	}
 
@@ -87,27 +86,27 @@ public class GamePlayPanel : MonoBehaviour
 		{
 			if (!(MainImg.color.a <= 0))
 			{
-				var cb2 = MainImg.color;
-				cb2.a -= 0.1f;
-				MainImg.color = cb2;
+				var mainColor = MainImg.color;
+				mainColor.a -= 0.1f;
+				MainImg.color = mainColor;
 			}
 			if (!(NoneImg.color.a <= 0))
 			{
-				var cb2 = NoneImg.color;
-				cb2.a -= 0.1f;
-				NoneImg.color = cb2;
+				var noneColor = NoneImg.color;
+				noneColor.a -= 0.1f;
+				NoneImg.color = noneColor;
 			}
 			if (!(NameText.color.a <= 0))
 			{
-				var cb = NameText.color;
-				cb.a -= 0.1f;
-				NameText.color = cb;
+				var nameColor = NameText.color;
+				nameColor.a -= 0.1f;
+				NameText.color = nameColor;
 			}
 			if (!(DescriptionText.color.a <= 0))
 			{
-				var cb = DescriptionText.color;
-				cb.a -= 0.1f;
-				DescriptionText.color = cb;
+				var descriptionColor = DescriptionText.color;
+				descriptionColor.a -= 0.1f;
+				DescriptionText.color = descriptionColor;
 			}
 			if (!(DescriptionText.color.a > 0.01f))
 				if (!(MainImg.color.a > 0.01f))
@@ -120,51 +119,43 @@ public class GamePlayPanel : MonoBehaviour
 			// overlay; an open case restores white.
 			if (!ActivePlay)
 			{
-				var cb = MainImg.color;
-				cb.r = 0.7f;
-				MainImg.color = cb;
-				var cb1 = MainImg.color;
-				cb1.g = 0;
-				MainImg.color = cb1;
-				var cb2 = MainImg.color;
-				cb2.b = 0;
-				MainImg.color = cb2;
+				var mainColor = MainImg.color;
+				mainColor.r = 0.7f;
+				mainColor.g = 0;
+				mainColor.b = 0;
+				MainImg.color = mainColor;
 				if (!(NoneImg.color.a >= 1))
 				{
-					var cb3 = NoneImg.color;
-					cb3.a += 0.1f;
-					NoneImg.color = cb3;
+					var noneColor = NoneImg.color;
+					noneColor.a += 0.1f;
+					NoneImg.color = noneColor;
 				}
 			}
 			else
 			{
-				var cb = MainImg.color;
-				cb.r = 1;
-				MainImg.color = cb;
-				var cb1 = MainImg.color;
-				cb1.g = 1;
-				MainImg.color = cb1;
-				var cb2 = MainImg.color;
-				cb2.b = 1;
-				MainImg.color = cb2;
+				var mainColor = MainImg.color;
+				mainColor.r = 1;
+				mainColor.g = 1;
+				mainColor.b = 1;
+				MainImg.color = mainColor;
 			}
 			if (!(MainImg.color.a >= 1))
 			{
-				var cb2 = MainImg.color;
-				cb2.a += 0.1f;
-				MainImg.color = cb2;
+				var mainColor = MainImg.color;
+				mainColor.a += 0.1f;
+				MainImg.color = mainColor;
 			}
 			if (!(NameText.color.a >= 1))
 			{
-				var cb = NameText.color;
-				cb.a += 0.1f;
-				NameText.color = cb;
+				var nameColor = NameText.color;
+				nameColor.a += 0.1f;
+				NameText.color = nameColor;
 			}
 			if (!(DescriptionText.color.a >= 1))
 			{
-				var cb = DescriptionText.color;
-				cb.a += 0.1f;
-				DescriptionText.color = cb;
+				var descriptionColor = DescriptionText.color;
+				descriptionColor.a += 0.1f;
+				DescriptionText.color = descriptionColor;
 			}
 		}
 	}

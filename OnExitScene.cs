@@ -9,7 +9,6 @@ public class OnExitScene : MonoBehaviour
 	{
 		// The handler takes itself off at the unload it reports, so handlers don't pile up.
 		SceneManager.sceneUnloaded += Unloaded;
-		return;
 	}
 
 	void Unloaded (Scene scene)
@@ -22,17 +21,14 @@ public class OnExitScene : MonoBehaviour
 	{
 		// Logs on quit as well.
 		OnExitLevel();
-		return;
 	}
 
 	public virtual void OnExitLevel ()
 	{
 		MonoBehaviour.print("The scene was unloaded!");
-		return;
 	}
 
 	public virtual void Main ()
 	{
-		return;
 	}
 }

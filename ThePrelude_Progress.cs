@@ -26,6 +26,5 @@ public class ThePrelude_Progress : MonoBehaviour
 	public static bool BookStr;
 	public virtual void Main ()
 	{
-		return;
 	}
 }

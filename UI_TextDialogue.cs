@@ -65,7 +65,6 @@ public class UI_TextDialogue : MonoBehaviour
 		{
 			St = true;
 		}
-		return;
 	}
 
 	public virtual void FixedUpdate ()
@@ -114,27 +113,23 @@ public class UI_TextDialogue : MonoBehaviour
 				this.RootObject.SetActive(false);
 			}
 		}
-		return;
 	}
 
 	public virtual void OnEnable ()
 	{
 		ending = false;
-		return;
 	}
 
 	public virtual void End ()
 	{
 		ending = true;
 		this.NameText.EndName();
-		return;
 	}
 
 	public virtual void StopEnd ()
 	{
 		ending = false;
 		this.NameText.StopEndName();
-		return;
 	}
 
 	/// <summary>
@@ -147,11 +142,9 @@ public class UI_TextDialogue : MonoBehaviour
 		St = false;
 		i = 0;
 		this.TimeText = _speed;
-		return;
 	}
 
 	public virtual void Main ()
 	{
-		return;
 	}
 }
